@@ -30,6 +30,15 @@ public class GraphicMouse : MonoBehaviour {
 	public int ani_i = 0;
 	bool clicked_b = false;
 
+	void Awake () {
+		trans = transform;
+		cam = Camera.main;
+		cursorTex = new Texture[maxCursorTex];
+		for(int i = 0; i < maxCursorTex; i++)
+			cursorTex[i] = Resources.Load("Textures/_mouse/cursor_" + i) as Texture;
+		mtrl = gameObject.renderer.material;
+	}
+
 	/// <summary>
 	/// Changes the material texture only when the frame index changes, so a frame held for two
 	/// ticks (as in {3,3}) does not reassign it.

@@ -14,6 +14,15 @@ public class Main_Game : Main_Base {
 	bool hero_was_died_b;
 	bool aleady_state_result_b;
 	int game_state_r; //0:reset, 1:gaming, 2:pause, 3:result
+	const int GAME_STATE_RESET = 0;
+	const int GAME_STATE_GAMING = 1;
+	const int GAME_STATE_PAUSE = 2;
+	const int GAME_STATE_RESULT = 3;
+	const int GAME_STATE_OPTION = 4;
+	const int GAME_STATE_POPUP = 5;
+	const int TOUCH_CH0_I = 0;
+	const int TOUCH_CODE_DOWN = 1;
+	const int TOUCH_CODE_UP = 2;
 	bool giveup_use_b;
 	
 	Menu_Option option_menu;
@@ -52,6 +61,7 @@ public class Main_Game : Main_Base {
 		new int[]{15, 100},
 		new int[]{10, 100}
 	};
+	const int C_SKILL_N = 4;
 	int[] skill_damage_at = new int[C_SKILL_N]{1, 1, 1, 1};
 	int[] c_skill_damage_at_1_fire = new int[20]{
 		8, 10, 12, 14, 16, 18, 20, 22, 24, 26, 28, 30, 32, 34, 38, 40, 50, 60, 80, 110
@@ -4139,6 +4149,25 @@ public class Main_Game : Main_Base {
 	{
 		OnGUI_base ();
 	}
+	void Awake ()
+	{
+		c.gaming_b = true;
+
+		Awake_base ();
+
+		option_menu = gameObject.AddComponent<Menu_Option> ();
+		pause_menu = gameObject.AddComponent<Menu_Pause> ();
+		result_menu = gameObject.AddComponent<Menu_Result> ();
+		tutorial_menu = gameObject.AddComponent<Menu_Tutorial> ();
+		popup_menu = gameObject.AddComponent<Menu_Popup_General> ();
+
+		stage = c.stage;
+		stage_group_i = stage / c.C_STAGE_GROUP_STAGE_CNT;
+
+		// The tutorial runs in battle until the first castle is won.
+		tutorial_b = (c.win_cnt == 0 && !belvito_debug.Cheat_TutorialSkip ());
+	}
+
 	void Start ()
 	{
 		Start_base ();

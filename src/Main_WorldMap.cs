@@ -15,6 +15,18 @@ public class Main_WorldMap : Main_Base
  const int C_MENU_SKILL_UNIT_I =       7;
  const int C_MENU_INAPP_I =            8;
  const int C_MENU_BUYFULL_I =          9;
+ const int C_MENU_CALL_DETAIL_SKILLUNIT_I = 9;
+ const int C_MENU_CALL_OPTION_I =      10;
+ const int C_MENU_CALL_EXIT_I =        12;
+ const int C_MENU_OPTION_CLOSE =       3;
+ const int C_OPTION_STATE_CALL_SOUNDWORD_I = 22;
+ const int C_OPTION_STATE_CALL_PLATFORM_I = 23;
+ const int C_SOUND_BG_INTRO_I =        C_SND_BG_INTRO_I;
+ const int C_SOUND_BG_TITLE_I =        C_SND_BG_TITLE_I;
+ const int C_SOUND_BG_MAP_I =          C_SND_BG_WORLDMAP_I;
+ const int C_SOUND_BG_BOARD_SK_I =     C_SND_BG_POST_SKILL_I;
+ const int C_SOUND_BG_BOARD_UN_I =     C_SND_BG_POST_UNIT_I;
+ const int C_BACK_STATE_MAP_I =        c.C_BACK_STATE_MAP_I;
 
  StoreLib storeLib;
 

@@ -16,6 +16,8 @@ public class Menu_InApp : Menu_Base
 	/// Dots start at 6 because row backgrounds occupy 2 through 2+row_cnt-1 = 5.
 	/// </summary>
 	const int C_UI7_DOT_I = 6;
+	public const int C_INAPP_CALL_ALLBUY_I = 24;
+	public const int C_INAPP_CALL_GOTO_MAP_I = 25;
 
 	GameObject bg_obj;
 	SpriteAni_UI7_bg bg_sp;

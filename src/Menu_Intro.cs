@@ -8,6 +8,7 @@ public class Menu_Intro : Menu_Base
 	const int C_STORY_3_I = 2;
 	const int C_STORY_4_I = 3;
 	const int C_STORY_5_I = 4;
+	public const int C_INTRO_R_SKIP = 4;
 	/// <summary>
 	/// Minimum seconds between accepted skip taps, measured by accumulating deltaTime in
 	/// ProcessTouch.
@@ -171,8 +172,8 @@ public class Menu_Intro : Menu_Base
 			case 2:
 				if (ProcessTouch_skip_up())
 				{
-					// Skip returns 4 and advances one panel on the next UI_Update rather than
-					// ending the intro.
+					// Skip returns 4 (C_INTRO_R_SKIP), on which Main_WorldMap ends the intro
+					// and goes to the title.
 					bg_next_btn_b = true;
 					csound.Sound_effect_set_popup_skip();
 					return 4;

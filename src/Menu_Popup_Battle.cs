@@ -10,6 +10,8 @@ public class Menu_Popup_Battle : Menu_Base
 	private const int C_BG_I = 0;
 	private const int C_YES_I = 1;
 	private const int C_NO_I = 2;
+	public const int C_POPUP_YES_I = 0;
+	public const int C_POPUP_NO_I = 1;
 	
 	private const int C_OBJ2_MAX = 1;
 	private const int	C_GROW_I = 0;

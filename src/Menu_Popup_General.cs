@@ -11,6 +11,9 @@ public class Menu_Popup_General : Menu_Base
 	private const int C_YES_I = 1;
 	private const int C_NO_I = 2;
 	private const int C_OK_I = 3;
+	public const int C_POPUP_YES_I = 0;
+	public const int C_POPUP_NO_I = 1;
+	public const int C_POPUP_OK_I = 2;
 	
 	private const int C_POPUP_NOTICE_BATTLE = 0;
 	private const int C_POPUP_NOTICE_UPGRADE = 1;

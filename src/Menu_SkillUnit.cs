@@ -7,6 +7,13 @@ using UnityEngine;
 public class Menu_SkillUnit : Menu_Base
 {
     const int C_SKILL_BASIC_CNT = 5 ;// --- 기본적으로 5개 고정값.
+	const int C_CP_LIST_MAX = c.C_CP_LIST_MAX ;
+	public const int C_VIEW_STATE_UNIT_I = 1 ;
+	public const int C_VIEW_STATE_SKILL_I = 2 ;
+	public const int C_SKILLUNIT_CALL_SAVE_GAME_I = 16 ;
+	public const int C_SKILLUNIT_CALL_GOTO_MAP_I = 17 ;
+	public const int C_SKILLUNIT_CALL_PLUS_I = 18 ;
+	public const int C_SKILLUNIT_CALL_MINUS_I = 20 ;
 	//	----------------------	---------	-------	---------	---------	---------	----------
 	const int C_UI5_OBJ_MAX = 73 ;		// 배열 담이 할것.
 	/// <summary>

@@ -4,6 +4,9 @@ public class Menu_Title : Menu_Base {
 	const int C_STATE_NORMAL = 0;
 	const int C_STATE_HELP = 1;
 	const int C_STATE_BUYINFO = 2;
+	public const int C_TITLE_R_GOTO_MAP_I = 13;
+	public const int C_TITLE_R_HELP_I = 14;
+	public const int C_TITLE_R_THE_SECRET_OF_LOTUS = 100;
 	const int C_PARTICLE_HIT_MAX = 4;
 	const int C_UI7_OBJ_MAX = 4;
 		const int C_UI7_BUY_FULL_I = 0;

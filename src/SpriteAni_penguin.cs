@@ -177,7 +177,7 @@ public class SpriteAni_penguin : SpriteAni_mon
 		// mesh setup use this object.
 		Init();
 		
-		controller.setPlaneMesh(this.gameObject);
+		c.setPlaneMesh(this.gameObject);
 		
 		// The material is read after setPlaneMesh because that call sets up this object's plane.
 		_spriteMaterial = this.gameObject.renderer.material;
@@ -186,9 +186,9 @@ public class SpriteAni_penguin : SpriteAni_mon
 		
 		// The monster-specific setup runs before the common sprite start, and the same order is
 		// used for every monster.
-		controller.SP_StartMon(this);
+		c.SP_StartMon(this);
 		
-		controller.SP_Start(this);
+		c.SP_Start(this);
 	
 	}
 	

@@ -134,15 +134,15 @@ public class SpriteAni_plant : SpriteAni_mon
 		// Init comes first so the controller receives filled tables.
 		Init();
 		
-		controller.setPlaneMesh(this.gameObject);
+		c.setPlaneMesh(this.gameObject);
 		
 		_spriteMaterial = this.gameObject.renderer.material;
 		
 		_trans = this.transform;
 		
-		controller.SP_StartMon(this);
+		c.SP_StartMon(this);
 		
-		controller.SP_Start(this);
+		c.SP_Start(this);
 		
 	}
 	

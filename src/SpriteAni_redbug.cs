@@ -123,15 +123,15 @@ public class SpriteAni_redbug : SpriteAni_mon
 		// Init runs before any controller call.
 		Init();
 		
-		controller.setPlaneMesh(this.gameObject);
+		c.setPlaneMesh(this.gameObject);
 		
 		_spriteMaterial = this.gameObject.renderer.material;
 		
 		_trans = this.transform;
 		
-		controller.SP_StartMon(this);
+		c.SP_StartMon(this);
 		
-		controller.SP_Start(this);
+		c.SP_Start(this);
 		
 	}
 	

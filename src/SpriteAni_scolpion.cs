@@ -121,15 +121,15 @@ public class SpriteAni_scolpion : SpriteAni_mon
 		// Init runs first so the controller sees the filled tables.
 		Init();
 		
-		controller.setPlaneMesh(this.gameObject);
+		c.setPlaneMesh(this.gameObject);
 		
 		_spriteMaterial = this.gameObject.renderer.material;
 		
 		_trans = this.transform;
 		
-		controller.SP_StartMon(this);
+		c.SP_StartMon(this);
 		
-		controller.SP_Start(this);
+		c.SP_Start(this);
 		
 	}
 	

@@ -67,7 +67,7 @@ public class SpriteAni_skill_book : SpriteAni
 		
 		// Resets animation progress after the state changes, so the new row starts from its
 		// beginning.
-		controller.SP_AniState_reset(this);
+		c.SP_AniState_reset(this);
 		
 	}
 	
@@ -82,14 +82,14 @@ public class SpriteAni_skill_book : SpriteAni
 	{
 		Init();
 		
-		controller.setPlaneMesh(this.gameObject);
+		c.setPlaneMesh(this.gameObject);
 		
 		_spriteMaterial = this.gameObject.renderer.material;
 		
 		_trans = this.transform;
 		
 		// There is no SP_StartMon call because this is not a monster.
-		controller.SP_Start(this);
+		c.SP_Start(this);
 	
 	}
 	
@@ -97,7 +97,7 @@ public class SpriteAni_skill_book : SpriteAni
 	void Update()
 	{
 		
-		controller.SP_Update(this);
+		c.SP_Update(this);
 		
 	}
 }

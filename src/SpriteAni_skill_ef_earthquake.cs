@@ -80,13 +80,13 @@ public class SpriteAni_skill_ef_earthquake : SpriteAni
 	{
 		Init();
 		
-		controller.setPlaneMesh(this.gameObject);
+		c.setPlaneMesh(this.gameObject);
 		
 		_spriteMaterial = this.gameObject.renderer.material;
 		
 		_trans = this.transform;
 		
-		controller.SP_Start(this);
+		c.SP_Start(this);
 	
 	}
 	
@@ -94,14 +94,14 @@ public class SpriteAni_skill_ef_earthquake : SpriteAni
 	void Update()
 	{
 		// While paused, no hit, shake or animation step happens.
-		if(controller.unit_pauseSW) return;
+		if(c.unit_pauseSW) return;
 		
 		if(IsLastAniFrame2())
 		{
 		
 			// The hit flag is cleared before destroying, so the slot does not keep reporting a hit
 			// after the effect is gone.
-			controller.skill_check_hit_r_b[C_SKILL_4_EARTH] = false;
+			c.skill_check_hit_r_b[C_SKILL_4_EARTH] = false;
 			
 			Destroy(this.gameObject);
 			
@@ -110,20 +110,20 @@ public class SpriteAni_skill_ef_earthquake : SpriteAni
 		
 		// The hit rectangle is copied every frame so the controller follows the current frame's
 		// area.
-		controller.skill_check_hit_r[C_SKILL_4_EARTH] =
-			controller.RectCopy(controller.skill_check_hit_r[C_SKILL_4_EARTH], hit_r);
+		c.skill_check_hit_r[C_SKILL_4_EARTH] =
+			c.RectCopy(c.skill_check_hit_r[C_SKILL_4_EARTH], hit_r);
 		
 		
 		// ani_at_i is never assigned here, so it is 0. With a cycle of 20, this fires at ani_i 0,
 		// 20 and 40, once per block.
 		if(ani_i % ani_1_cycle == ani_at_i){
 				
-			controller.skill_check_hit_r_b[C_SKILL_4_EARTH] = true;
+			c.skill_check_hit_r_b[C_SKILL_4_EARTH] = true;
 			
-			controller.Camera_vib_set(3,3);
+			c.Camera_vib_set(3,3);
 		}
 		
-		controller.SP_Update(this);
+		c.SP_Update(this);
 		
 	}
 }
