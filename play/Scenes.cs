@@ -30,7 +30,7 @@ public static class Scenes
 		MainCamera().AddComponent<Main_WorldMap>();
 
 		GameObject map = new GameObject("map");
-		map.transform.position = new Vector3(0, 0, 100);
+		map.transform.position = new Vector3(480, 320, 100);
 		map.AddComponent<move_scrollmap>();
 
 		Background();
@@ -43,11 +43,11 @@ public static class Scenes
 		Background();
 	}
 
-	// Orthographic, looking down +z at the play field.
+	// Orthographic, looking down +z at the play field; world x, y are the screen's pixels.
 	static GameObject MainCamera()
 	{
 		GameObject cam = new GameObject("Main Camera");
-		cam.transform.position = new Vector3(0, 0, -500);
+		cam.transform.position = new Vector3(480, 320, -500);
 		cam.AddComponent<Camera>();
 		return cam;
 	}
@@ -55,7 +55,7 @@ public static class Scenes
 	static void Background()
 	{
 		GameObject bg = new GameObject("bg");
-		bg.transform.position = new Vector3(0, 0, 200);
+		bg.transform.position = new Vector3(480, 320, 200);
 		bg.AddComponent<MeshRenderer>();
 		bg.AddComponent<move_bg>();
 	}

@@ -927,6 +927,9 @@ public class c
 	static void SP_Start_m(SpriteAni sp, bool menu_b)
 	{
 		SP_AniState_reset(sp);
+		// Off the lane, a sprite made behind the layers in use (z > 0) starts hidden until shown.
+		if (!(sp.move_scroll_b && bg_state_i == C_BACK_STATE_GAME_I))
+			sp.SetZ_Is_without_active(sp._trans.position.z <= 0.0f);
 		SP_Pos(sp, menu_b);
 		SP_Frame(sp);
 		SetHitArea(sp);
