@@ -39,7 +39,10 @@ public static class Scenes
 	// 2: battle.
 	static void Battle()
 	{
-		MainCamera().AddComponent<Main_Game>();
+		// game_pan_v (inspector): the front panel, on the game panel's layer. x 255: the skill
+		// panel's word pans (x - 105 + 220 i) then sit where Skill_effect_dsx (150 + 220 i) puts
+		// their effects and the tutorial's cursor, and the creator points (x + 550) on screen.
+		MainCamera().AddComponent<Main_Game>().game_pan_v = new Vector3(255, 320, 0);
 		Background();
 	}
 

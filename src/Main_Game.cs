@@ -4155,6 +4155,8 @@ public class Main_Game : Main_Base {
 
 		Awake_base ();
 
+		Sound_bg_play (C_SND_BG_BATTLE_I);
+
 		option_menu = gameObject.AddComponent<Menu_Option> ();
 		pause_menu = gameObject.AddComponent<Menu_Pause> ();
 		result_menu = gameObject.AddComponent<Menu_Result> ();
@@ -4163,6 +4165,9 @@ public class Main_Game : Main_Base {
 
 		stage = c.stage;
 		stage_group_i = stage / c.C_STAGE_GROUP_STAGE_CNT;
+
+		// What a give-up gives back (Run_GiveUp).
+		c.ScoreExpGold_Record_at_start_stage ();
 
 		// The tutorial runs in battle until the first castle is won.
 		tutorial_b = (c.win_cnt == 0 && !belvito_debug.Cheat_TutorialSkip ());

@@ -237,6 +237,11 @@ public class Menu_SkillUnit : Menu_Base
 		// Post_active runs first so every element is reset before the view for view_state_r is
 		// opened.
 		if ( active_b )	UI_trans() ;
+		else
+		{	// Closed: what was not confirmed goes back, and the next opening backs up again.
+			Post_backup_if_backuped_restored_prev_state() ;
+			view_state = 0 ;
+		}
 	}
 	//	----------------------
     public void		UI_trans()

@@ -29,12 +29,15 @@ public class SpriteAni_Pan_ballon_txt : SpriteAni {
 	
 	void Start () {
 		Update_by_user(0, char_n, 1.0f);
+		// Made behind (z 100) until the balloon shows the word.
+		SetZ_Is_without_active(_trans.position.z <= 0.0f);
 	}
 	
 	/// <summary>
 	/// typed_n 1 draws the letter as typed; scale_f sizes the 32x32 cell.
 	/// </summary>
 	public void Update_by_user(int typed_n, int mchar_n, float scale_f) {
+		SetZ_view();
 		char_n = mchar_n;
 		SpriteScale_x = scale_f;
 		SpriteScale_y = scale_f;

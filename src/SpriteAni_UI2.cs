@@ -130,6 +130,8 @@ public class SpriteAni_UI2 : SpriteAni
 
 	void Update ()
 	{
+		// Made behind (z 100) and shown by being moved in front: drawn while in front.
+		SetZ_Is_without_active (_trans.position.z <= 0f);
 		if (no_update_b)
 			return;
 		switch (ani_state) {

@@ -89,7 +89,7 @@ public class SpriteAni_UI_Popup_general2_txt : SpriteAni {
 	}
 
 	/// <summary>
-	/// Shows message n; the popup calls this every frame while it is open.
+	/// Sets message n; the popup calls this every frame. The lines show while the message does.
 	/// </summary>
 	public void SetAniState(int n)
 	{
@@ -97,7 +97,7 @@ public class SpriteAni_UI_Popup_general2_txt : SpriteAni {
 
 		string[] line_s = c.Lang_IsKorean() ? msg_kor_s[n] : msg_eng_s[n];
 		for(int i = 0; i < C_TXT_MAX; i++ ) {
-			txt_obj[i].active = true;
+			txt_obj[i].active = view_b;
 			txt_sp[i].text = line_s[i];
 		}
 	}
@@ -116,6 +116,8 @@ public class SpriteAni_UI_Popup_general2_txt : SpriteAni {
 			txt_sp[i] = txt_obj[i].GetComponent<TextMesh>();
 			txt_obj[i].active = false;
 		}
+		// Hidden until the popup shows it (TXT_active).
+		SetZ_hide();
 	}
 
 	void Start () {

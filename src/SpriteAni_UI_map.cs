@@ -308,11 +308,12 @@ public class SpriteAni_UI_map : SpriteAni {
 				gold_build_num = Num_create();
 				gold_tax_num = Num_create();
 
-				// Hidden until a castle is picked.
+				// Hidden until a castle is picked; the name and digits stay active so their own
+				// Start runs now and not over the first castle's values.
 				SetZ_Is(false);
-				name_sp.SetZ_Is(false);
-				gold_build_num.SetZ_Is(false);
-				gold_tax_num.SetZ_Is(false);
+				name_sp.SetZ_hide();
+				gold_build_num.SetZ_hide();
+				gold_tax_num.SetZ_hide();
 			}
 			break;
 

@@ -93,6 +93,10 @@ public class SpriteAni_UI_skillunit : SpriteAni {
 	GameObject name_obj;
 	TextMesh name_txt;
 	bool name_b;
+	string[] name_kor_s;	// the name table of the view shown, by language
+	string[] name_eng_s;
+	string name_lv_s;
+	int name_n;
 
 	// level board
 	cnum need_gold_num;
@@ -351,17 +355,23 @@ public class SpriteAni_UI_skillunit : SpriteAni {
 	/// </summary>
 	public void Unit_name_view(bool not_arrived_b, int lv, bool max_b, int n)
 	{
-		Name_set((c.Lang_IsKorean() ? unit_name_kor_s[n] : unit_name_eng_s[n]), lv, max_b);
+		Name_set(unit_name_kor_s, unit_name_eng_s, n, lv, max_b);
 	}
 
 	public void Skill_name_view(bool not_arrived_b, int lv, bool max_b, int n)
 	{
-		Name_set((c.Lang_IsKorean() ? skill_name_kor_s[n] : skill_name_eng_s[n]), lv, max_b);
+		Name_set(skill_name_kor_s, skill_name_eng_s, n, lv, max_b);
 	}
 
-	void Name_set(string s, int lv, bool max_b)
+	/// <summary>
+	/// Update writes the text in the language of the moment, so an options switch shows at once.
+	/// </summary>
+	void Name_set(string[] kor_s, string[] eng_s, int n, int lv, bool max_b)
 	{
-		name_txt.text = s + (max_b ? " MAX" : " Lv." + lv);
+		name_kor_s = kor_s;
+		name_eng_s = eng_s;
+		name_n = n;
+		name_lv_s = max_b ? " MAX" : " Lv." + lv;
 		name_b = true;
 	}
 
@@ -527,6 +537,7 @@ public class SpriteAni_UI_skillunit : SpriteAni {
 				}
 
 				name_obj.active = name_b && !hide_b;
+				if( name_b ) name_txt.text = (c.Lang_IsKorean() ? name_kor_s[name_n] : name_eng_s[name_n]) + name_lv_s;
 				name_obj.transform.position = c.SetVector3(name_obj.transform.position, v.x, v.y+100, v.z-2);
 			}
 			break;

@@ -67,13 +67,15 @@ public class SpriteAni_ef_magicball : SpriteAni {
 		_trans = transform;
 		
 		// No SP_Start: until its first flight the ball stays where Main_Game put it (z 100, out
-		// of sight).
+		// of sight), so it is not drawn there.
+		SetZ_hide();
 	}
 	
 	/// <summary>
 	/// A new flight from where ResetToX/Y put it.
 	/// </summary>
 	public void Reset() {
+		SetZ_view();
 		org_x = distance_x;
 		org_y = distance_y;
 		fly_f = 0;

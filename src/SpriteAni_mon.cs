@@ -66,13 +66,13 @@ public class SpriteAni_mon : SpriteAni
 	//---------------------------------------------------
 	/// <summary>
 	/// Animates, moves and places the unit. True when the caller's Update has nothing to do:
-	/// not started yet or the units are paused.
+	/// not started yet or the units are paused (the skill panel, or the game's pause menu).
 	/// </summary>
 	public bool Update_base()
 	{
 		if (_trans == null || ani_no == null)
 			return true;
-		if (c.unit_pauseSW)
+		if (c.unit_pauseSW || c.pauseSW)
 			return true;
 
 		c.SP_Update(this);
@@ -114,16 +114,18 @@ public class SpriteAni_mon : SpriteAni
 		ani_move_b = true;
 	}
 
+	// The hero walks by the arrows, a frame's step each frame an arrow is held, so its
+	// distance_to_x stays by it (the camera follows that) and it stops when the arrow is let go.
 	public void SetAni_walk_left()
 	{
-		distance_to_x = c.our_distance_x_min;
+		distance_to_x = c.MinL(distance_x - speed_f * Time.deltaTime, c.our_distance_x_min);
 		reverse_f = enemy_b ? org_reverse_f : -org_reverse_f;
 		SetAni_walk();
 	}
 
 	public void SetAni_walk_right()
 	{
-		distance_to_x = c.our_distance_x_max;
+		distance_to_x = c.MaxL(distance_x + speed_f * Time.deltaTime, c.our_distance_x_max);
 		reverse_f = enemy_b ? -org_reverse_f : org_reverse_f;
 		SetAni_walk();
 	}

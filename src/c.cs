@@ -927,8 +927,9 @@ public class c
 	static void SP_Start_m(SpriteAni sp, bool menu_b)
 	{
 		SP_AniState_reset(sp);
-		// Off the lane, a sprite made behind the layers in use (z > 0) starts hidden until shown.
-		if (!(sp.move_scroll_b && bg_state_i == C_BACK_STATE_GAME_I))
+		// Off the lane, a sprite made behind the layers in use (z > 0) starts hidden until shown;
+		// a unit stands on the lane and is drawn there.
+		if (!(sp is SpriteAni_mon) && !(sp.move_scroll_b && bg_state_i == C_BACK_STATE_GAME_I))
 			sp.SetZ_Is_without_active(sp._trans.position.z <= 0.0f);
 		SP_Pos(sp, menu_b);
 		SP_Frame(sp);
@@ -961,6 +962,8 @@ public class c
 	{
 		sp.ResetToX(sp.enemy_b ? our_distance_x_max : our_distance_x_min);
 		sp.distance_to_x = sp.enemy_b ? our_distance_x_min : our_distance_x_max;
+		// At the lane's depth, behind the menus, whichever screen made it.
+		SetPosition_z(sp._trans, Lane_z(sp.distance_y));
 		sp.speed_org_f = sp.speed_f;
 		sp.at_target_mon_n = -1;
 		sp.ani_state = SpriteAni_mon._ani_stop_1;

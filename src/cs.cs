@@ -44,7 +44,7 @@ class cs
 	}
 	private static void Data_write(float nf)
 	{
-		Data_write_4byte((uint)nf);
+		Data_write_4byte((uint)(nf + 0.5f));
 	}
 	private static char Data_write_4byte_m_0(uint nf)
 	{

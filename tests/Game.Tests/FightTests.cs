@@ -1,0 +1,136 @@
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class FightTests
+	{
+		// Title to the map, the first castle's guide, Battle, Yes; then the ready text runs out.
+		static readonly string[] map_to_battle = {
+			"wait 1.5", "tap 480 320", "wait 2", "tap 480 190", "wait 3",
+			"down 240 160", "wait 0.2", "up 240 160", "wait 1",
+			"tap 620 230", "wait 1", "tap 382 295", "wait 3.5",
+		};
+
+		// A battle past the first one (no tutorial), from a save written by the game itself.
+		static Main_Game Battle(out Play play)
+		{
+			Play fresh = new Play();
+			fresh.Run("wait 0.5");	// the map made a new save
+			c.win_cnt = 1;
+			c.Save_UserFile();
+			play = new Play(File.ReadAllText(fresh.prefs_s));
+			play.Run(map_to_battle);
+			Main_Game game = GameObject.Find("Main Camera").GetComponent<Main_Game>();
+			Assert.Equal(1, F<int>(game, "game_state"));
+			Assert.False(F<bool>(game, "tutorial_b"));
+			return game;
+		}
+
+		static T F<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+		}
+
+		static string Tap(Rect r)
+		{
+			return "tap " + (int)(r.x + r.width / 2) + " " + (int)(r.y + r.height / 2);
+		}
+
+		// The active letter pan showing ch.
+		static int Pan(Main_Game game, char ch)
+		{
+			GameObject[] pan_obj = F<GameObject[]>(game, "pan_obj");
+			SpriteAni_Pan_text[] pan_txt_sp = F<SpriteAni_Pan_text[]>(game, "pan_txt_sp");
+			for (int i = 0; i < pan_obj.Length; i++)
+				if (pan_obj[i].active && pan_txt_sp[i].char_n + 'a' == ch)
+					return i;
+			return -1;
+		}
+
+		[Fact]
+		public void TheBookGivesAWordAWrongPanIsRefusedAndTheRightOrderGradesIt()
+		{
+			Main_Game game = Battle(out Play play);
+			play.Run("tap 255 120", "wait 0.3");	// an ant: 20 creator points spent
+			Assert.Equal(80, (int)c.cur_cp);
+
+			play.Run("tap 480 20", "wait 0.3");		// the magic book
+			string word_s = F<string>(game, "word_s");
+			Assert.True(F<bool>(game, "word_typing_b"));
+			Assert.NotEqual("", F<TextMesh>(game, "ui_ballon_txt_kor_tm").text);
+			SpriteAni_UI[] pan_sp = F<SpriteAni_UI[]>(game, "pan_sp");
+
+			// A pan out of order: the cross, and the word waits for its first letter.
+			int wrong_i = -1;
+			for (int i = 1; i < word_s.Length && wrong_i < 0; i++)
+				if (word_s[i] != word_s[0])
+					wrong_i = Pan(game, word_s[i]);
+			play.Run(Tap(pan_sp[wrong_i].hit_r), "wait 0.1");
+			Assert.Equal(0, game.last_key_ch_i);
+			Assert.True(GameObject.Find("pan_ef_2(Clone)") != null);
+
+			foreach (char ch in word_s)
+				play.Run(Tap(pan_sp[Pan(game, ch)].hit_r), "wait 0.1");
+			// Well inside the time: awesome, its score and 30 creator points (up to the max).
+			Assert.Equal(3, F<int>(game, "last_word_effect_n"));
+			Assert.Equal(50u, c.score);
+			Assert.Equal(c.max_cp, c.cur_cp, 0);
+		}
+
+		[Fact]
+		public void CreatorButtonsSpendPointsOnUnitsAndKillsPayOut()
+		{
+			Main_Game game = Battle(out Play play);
+			play.Run("tap 255 120", "wait 0.1");
+			SpriteAni_mon ant = F<SpriteAni_mon[]>(game, "our_sp")[1];
+			Assert.Equal(0, ant.type_n);
+			Assert.True(ant.distance_x < c.our_distance_x_min + 10);	// out at our tower
+			for (int i = 0; i < 4; i++)
+				play.Run("wait 2.1", "tap 255 120");
+			Assert.Equal(6, F<int>(game, "our_cnt"));	// the hero and five ants
+
+			// Too few points: the button is gone and a tap there makes nothing.
+			float cp = c.cur_cp;
+			Assert.True(cp < 20);
+			play.Run("tap 255 120", "wait 0.1");
+			Assert.Equal(6, F<int>(game, "our_cnt"));
+			Assert.Equal(cp, c.cur_cp, 1);
+
+			// The ants meet the first cameleons; each kill pays experience, score and gold.
+			play.Run("wait 35");
+			Assert.True(c.mon_killed_cnt > 0);
+			Assert.Equal((uint)(10 * c.mon_killed_cnt), c.score);
+			Assert.Equal((uint)(2 * c.mon_killed_cnt), c.gold);
+			Assert.Equal((uint)(3 * c.mon_killed_cnt), c.cur_hero_exp);
+		}
+
+		[Fact]
+		public void TheHeroWalksWithTheArrowsTheCameraFollowsAndItComesBackAfterDying()
+		{
+			Main_Game game = Battle(out Play play);
+			SpriteAni_mon hero = F<SpriteAni_mon[]>(game, "our_sp")[0];
+			float x = hero.distance_x;
+			play.Run("down 860 138", "wait 6", "up 860 138", "wait 0.5");
+			Assert.True(hero.distance_x > x + 500);
+			Assert.True(c.bg_distance_x > 0);
+			Assert.True(c.BgScroll_Isin_camera_pos(hero.distance_x, 0));	// still on screen
+
+			// Weak, into the monsters: it falls, the arrows go and the countdown runs.
+			hero.hp = 1;
+			play.Run("down 860 138", "wait 6", "up 860 138", "wait 20");
+			Assert.Null(F<SpriteAni_mon[]>(game, "our_sp")[0]);
+			Assert.True(F<bool>(game, "hero_was_died_b"));
+			Assert.False(F<GameObject[]>(game, "ui_obj")[5].active);
+			Assert.True(c.hero_display_respawn_time_n > 0);
+
+			play.Run("wait " + (c.hero_display_respawn_time_n + 2));
+			hero = F<SpriteAni_mon[]>(game, "our_sp")[0];
+			Assert.NotNull(hero);
+			Assert.Equal(hero.hp_max, hero.hp);
+			Assert.True(F<GameObject[]>(game, "ui_obj")[5].active);
+		}
+	}
+}
