@@ -7,7 +7,7 @@ using UnityEngine;
 //	({x, y, w, h, cx, cy} in pixels of the sp_img_width x sp_img_height sheet);
 //	a negative entry is no frame (nothing drawn).
 //	distance_x/y is where the sprite stands; c.SP_Update* turns it into a
-//	world position (see c_sprite.cs), distance_to_x/y is where it moves to.
+//	world position, distance_to_x/y is where it moves to.
 //=======================================================================*/
 public class SpriteAni : MonoBehaviour
 {

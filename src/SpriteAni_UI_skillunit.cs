@@ -19,7 +19,6 @@ public class SpriteAni_UI_skillunit : SpriteAni {
 	const int C_STATE_LV_I = 9;
 	const int C_STATE_SKILL_ICON_I = 10;
 	const int C_STATE_UNIT_LOCKED_I = 11;
-	const int C_STATE_SKILL_ATTR_I = 12;
 	const int C_STATE_LEVEL_BOARD_I = 21;
 	const int C_STATE_SKILL_LOCKED_I = 22;
 	const int C_STATE_SKILL_TXT_I = 24;

@@ -837,7 +837,7 @@ public class c
 	}
 
 	/// <summary>
-	/// Places the sprite from distance_x/y (see the top of this file).
+	/// Places the sprite from distance_x/y (see the head of this section).
 	/// </summary>
 	static void SP_Pos(SpriteAni sp, bool menu_b)
 	{

@@ -46,12 +46,6 @@ namespace UnityEngine
 			set { euler = value.eulerAngles; }
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return euler; }
-			set { euler = value; }
-		}
-
 		public void Rotate(Vector3 eulerAngles) { rotation = rotation * Quaternion.Euler(eulerAngles); }
 	}
 
@@ -89,7 +83,6 @@ namespace UnityEngine
 	// Orthographic, one world unit per screen pixel, the screen centre on the camera's position.
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 320;
 
 		public static Camera main
@@ -121,7 +114,6 @@ namespace UnityEngine
 		internal override void CopyFrom(Component original)
 		{
 			Camera cam = (Camera)original;
-			orthographic = cam.orthographic;
 			orthographicSize = cam.orthographicSize;
 			enabled = cam.enabled;
 		}
@@ -139,7 +131,6 @@ namespace UnityEngine
 		public Vector3 position;
 		public Vector3 velocity;
 		public float energy;
-		public float size;
 	}
 
 	// Legacy particle emitter: while its object is active and emit is on, it sends out a burst of
@@ -155,11 +146,7 @@ namespace UnityEngine
 
 		public int particleCount { get { return list.Count; } }
 
-		public Particle[] particles
-		{
-			get { return list.ToArray(); }
-			set { list = new List<Particle>(value); }
-		}
+		public Particle[] particles { get { return list.ToArray(); } }
 
 		public void ClearParticles() { list.Clear(); }
 
@@ -170,7 +157,6 @@ namespace UnityEngine
 				Particle p = new Particle();
 				p.velocity = new Vector3((float)Math.Cos(a) * C_SPEED_F, (float)Math.Sin(a) * C_SPEED_F, 0);
 				p.energy = C_ENERGY_F;
-				p.size = 1;
 				list.Add(p);
 			}
 		}

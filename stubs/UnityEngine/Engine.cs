@@ -44,7 +44,7 @@ namespace UnityEngine
 			touch_pos = Vector2.zero;
 			Input.frame_touches = new Touch[0];
 			Input.mouse_pos = Vector3.zero;
-			Input.mouse_down = Input.mouse_up = Input.mouse_held = false;
+			Input.mouse_down = Input.mouse_up = false;
 			Event.cur = null;
 			GUI.drawn.Clear();
 			GUI.last_drawn.Clear();
@@ -165,12 +165,9 @@ namespace UnityEngine
 		//-------------------------
 		// frame loop
 		//-------------------------
-		public static void Frame() { IdleFrame(); }
-
 		static void IdleFrame()
 		{
-			Touch[] t = touch_held ? new Touch[] { MakeTouch(TouchPhase.Stationary) } : new Touch[0];
-			RunFrame(t, false, false, touch_held, null);
+			RunFrame(IdleTouches(), false, false, null);
 		}
 
 		static Touch MakeTouch(TouchPhase phase)
@@ -198,7 +195,7 @@ namespace UnityEngine
 
 		static bool Live(GameObject g) { return g.activeSelf && !g.destroyed; }
 
-		static void RunFrame(Touch[] touches, bool down, bool up, bool held, Event input_event)
+		static void RunFrame(Touch[] touches, bool down, bool up, Event input_event)
 		{
 			frameCount++;
 			Time.frame_n = frameCount;
@@ -208,7 +205,6 @@ namespace UnityEngine
 				Input.mouse_pos = touches[0].position;
 			Input.mouse_down = down;
 			Input.mouse_up = up;
-			Input.mouse_held = held;
 
 			GameObject[] snap = objects.ToArray();
 			foreach (GameObject g in snap)
@@ -318,10 +314,10 @@ namespace UnityEngine
 			case "move":
 				touch_pos = new Vector2(Num(w[1]), Num(w[2]));
 				if (touch_held)
-					RunFrame(new Touch[] { MakeTouch(TouchPhase.Moved) }, false, false, true, MouseEvent(EventType.MouseDrag));
+					RunFrame(new Touch[] { MakeTouch(TouchPhase.Moved) }, false, false, MouseEvent(EventType.MouseDrag));
 				else {
 					Input.mouse_pos = touch_pos;
-					RunFrame(new Touch[0], false, false, false, null);
+					RunFrame(new Touch[0], false, false, null);
 				}
 				break;
 			case "up":
@@ -333,11 +329,11 @@ namespace UnityEngine
 				Event kd = new Event();
 				kd.type = EventType.KeyDown;
 				kd.keyCode = k;
-				RunFrame(IdleTouches(), false, false, touch_held, kd);
+				RunFrame(IdleTouches(), false, false, kd);
 				Event ku = new Event();
 				ku.type = EventType.KeyUp;
 				ku.keyCode = k;
-				RunFrame(IdleTouches(), false, false, touch_held, ku);
+				RunFrame(IdleTouches(), false, false, ku);
 				break;
 			case "wait":
 				int n = Math.Max(1, (int)Math.Round(Num(w[1]) / C_DELTA_F));
@@ -361,13 +357,13 @@ namespace UnityEngine
 		static void Press()
 		{
 			touch_held = true;
-			RunFrame(new Touch[] { MakeTouch(TouchPhase.Began) }, true, false, true, MouseEvent(EventType.MouseDown));
+			RunFrame(new Touch[] { MakeTouch(TouchPhase.Began) }, true, false, MouseEvent(EventType.MouseDown));
 		}
 
 		static void Release()
 		{
 			touch_held = false;
-			RunFrame(new Touch[] { MakeTouch(TouchPhase.Ended) }, false, true, false, MouseEvent(EventType.MouseUp));
+			RunFrame(new Touch[] { MakeTouch(TouchPhase.Ended) }, false, true, MouseEvent(EventType.MouseUp));
 		}
 
 		static KeyCode KeyOf(string k)

@@ -15,15 +15,13 @@ namespace UnityEngine
 	{
 		internal static Touch[] frame_touches = new Touch[0];
 		internal static Vector3 mouse_pos;
-		internal static bool mouse_down, mouse_up, mouse_held;
+		internal static bool mouse_down, mouse_up;
 
 		public static Touch[] touches { get { return (Touch[])frame_touches.Clone(); } }
-		public static int touchCount { get { return frame_touches.Length; } }
 		public static Vector3 mousePosition { get { return mouse_pos; } }
 
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouse_down; }
 		public static bool GetMouseButtonUp(int button) { return button == 0 && mouse_up; }
-		public static bool GetMouseButton(int button) { return button == 0 && mouse_held; }
 	}
 
 	// GUI coordinates: y from the top of the screen.
