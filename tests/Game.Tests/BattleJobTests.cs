@@ -1,5 +1,3 @@
-using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -17,21 +15,14 @@ namespace Game.Tests
 		// A save past the first battle (castle 0 won and built to level 2), by the game's own save.
 		static string Prefs(uint hero_exp, int unit_lv)
 		{
-			Play fresh = new Play();
-			fresh.Run("wait 0.1");
-			c.win_cnt = 1;
-			c.castle_build_level_n[0] = 2;
-			c.gold = 150;
-			c.cur_hero_exp = hero_exp;
-			c.our_level[3] = (int)Mathf.Sqrt(hero_exp / 50f);
-			c.our_level[0] = c.our_level[1] = unit_lv;
-			c.Save_UserFile();
-			return File.ReadAllText(fresh.prefs_s);
-		}
-
-		static T F<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+			return Play.Saved(() => {
+				c.win_cnt = 1;
+				c.castle_build_level_n[0] = 2;
+				c.gold = 150;
+				c.cur_hero_exp = hero_exp;
+				c.our_level[3] = (int)Mathf.Sqrt(hero_exp / 50f);
+				c.our_level[0] = c.our_level[1] = unit_lv;
+			});
 		}
 
 		static Main_Game Game()
@@ -42,8 +33,8 @@ namespace Game.Tests
 		// Taps the sentence's words on the bottom pans (x 150 + 220 i) in order.
 		static void TypeSentence(Play play, Main_Game game)
 		{
-			Word_sentence ws = F<Word_sentence>(game, "word_skill");
-			GameObject[] pans = F<GameObject[]>(game, "pan_skill_obj");
+			Word_sentence ws = Play.Field<Word_sentence>(game, "word_skill");
+			GameObject[] pans = Play.Field<GameObject[]>(game, "pan_skill_obj");
 			for (int k = 0; k < ws.word_cnt; k++)
 				for (int i = 0; i < 4; i++)
 					if (pans[i].active && ws.word_que[i] == k) {
@@ -59,38 +50,38 @@ namespace Game.Tests
 			play.Run(map_to_battle);
 			Main_Game game = Game();
 			play.Run("wait 30", "tap 330 323", "wait 0.3");
-			Assert.True(F<bool>(game, "view_skill_pan_b"));
+			Assert.True(Play.Field<bool>(game, "view_skill_pan_b"));
 			Assert.True(c.unit_pauseSW);
 			// The panel is drawn (made behind, moved in front).
-			SpriteAni_UI2[] ui2 = F<SpriteAni_UI2[]>(game, "ui2_sp");
+			SpriteAni_UI2[] ui2 = Play.Field<SpriteAni_UI2[]>(game, "ui2_sp");
 			Assert.True(ui2[4].view_b && ui2[5].view_b);
 
 			// A word out of order: the incorrect effect, nothing typed.
-			Word_sentence ws = F<Word_sentence>(game, "word_skill");
+			Word_sentence ws = Play.Field<Word_sentence>(game, "word_skill");
 			int wrong = ws.word_que[0] == 0 ? 1 : 0;
 			Assert.Contains("skill_pan_ef_2", play.Run("tap " + (150 + 220 * wrong) + " 10", "wait 0.1", "dump skill_pan_ef"));
-			Assert.Equal(0, F<int>(game, "last_key_ch_i"));
+			Assert.Equal(0, Play.Field<int>(game, "last_key_ch_i"));
 
 			TypeSentence(play, game);
-			Assert.True(F<bool>(game, "skill_select_card_ready_b"));
+			Assert.True(Play.Field<bool>(game, "skill_select_card_ready_b"));
 			for (int i = 0; i < 4; i++)
 				Assert.Equal(1, ui2[5 + i].ani_i);
 
 			// The earth card: its mana is spent, the monsters ahead are hurt and slowed.
 			float mana = c.cur_skill_mana;
 			play.Run("tap 633 261", "wait 1");
-			Assert.False(F<bool>(game, "view_skill_pan_b"));
+			Assert.False(Play.Field<bool>(game, "view_skill_pan_b"));
 			Assert.InRange(c.cur_skill_mana, mana - c.hero_skill_mana_need[3], mana - c.hero_skill_mana_need[3] + 6);
 			bool slowed = false;
-			foreach (SpriteAni_mon m in F<SpriteAni_mon[]>(game, "mon_sp"))
+			foreach (SpriteAni_mon m in Play.Field<SpriteAni_mon[]>(game, "mon_sp"))
 				if (m != null && m.speed_f < m.speed_org_f)
 					slowed = true;
 			Assert.True(slowed);
 
 			// Open again and let the time run out: the panel closes and the mana is halved.
 			play.Run("wait 10", "tap 330 323", "wait 0.3");
-			Assert.True(F<bool>(game, "view_skill_pan_b"));
-			while (F<bool>(game, "view_skill_pan_b")) {
+			Assert.True(Play.Field<bool>(game, "view_skill_pan_b"));
+			while (Play.Field<bool>(game, "view_skill_pan_b")) {
 				mana = c.cur_skill_mana;
 				play.Run("wait 0.03");
 			}
@@ -103,9 +94,9 @@ namespace Game.Tests
 			Play play = new Play(Prefs(7800, 19));
 			play.Run(map_to_battle);
 			Main_Game game = Game();
-			for (int i = 0; i < 60 && F<int>(game, "game_state") != 3; i++)
+			for (int i = 0; i < 60 && Play.Field<int>(game, "game_state") != 3; i++)
 				play.Run("tap 255 120", "wait 1", "tap 345 120", "wait 1");
-			Assert.Equal(3, F<int>(game, "game_state"));
+			Assert.Equal(3, Play.Field<int>(game, "game_state"));
 			Assert.Equal(0f, c.Enemy_HP);
 			Assert.Equal(1, c.last_win_i);
 			Assert.Equal(2u, c.win_cnt);
@@ -118,8 +109,8 @@ namespace Game.Tests
 			play.Run("tap 480 130", "wait 3");
 			Assert.Equal(1, Application.loadedLevel);
 			Main_WorldMap map = GameObject.Find("Main Camera").GetComponent<Main_WorldMap>();
-			Assert.Equal(0, F<int>(map, "menu_state"));
-			Assert.True(F<GameObject[]>(GameObject.Find("map").GetComponent<move_scrollmap>(), "ui3_flag_enable_build_obj")[0].active);
+			Assert.Equal(0, Play.Field<int>(map, "menu_state"));
+			Assert.True(Play.Field<GameObject[]>(GameObject.Find("map").GetComponent<move_scrollmap>(), "ui3_flag_enable_build_obj")[0].active);
 			Assert.Equal(gold, c.gold);
 			Assert.Equal(score, c.score);
 			Assert.Equal(exp, c.cur_hero_exp);
@@ -131,7 +122,7 @@ namespace Game.Tests
 			Play play = new Play(Prefs(120, 0));
 			play.Run(map_to_battle);
 			Main_Game game = Game();
-			for (int i = 0; i < 60 && F<int>(game, "game_state") != 3; i++)
+			for (int i = 0; i < 60 && Play.Field<int>(game, "game_state") != 3; i++)
 				play.Run("wait 5");
 			Assert.Equal(0f, c.Our_HP);
 			Assert.Equal(2, c.last_win_i);
@@ -148,27 +139,27 @@ namespace Game.Tests
 			play.Run(map_to_battle);
 			Main_Game game = Game();
 			play.Run("wait 4", "tap 910 526", "wait 0.2");
-			Assert.Equal(2, F<int>(game, "game_state"));
+			Assert.Equal(2, Play.Field<int>(game, "game_state"));
 			Assert.True(c.pauseSW);
-			SpriteAni_mon mon = F<SpriteAni_mon[]>(game, "mon_sp")[0];
+			SpriteAni_mon mon = Play.Field<SpriteAni_mon[]>(game, "mon_sp")[0];
 			float x = mon.distance_x;
 			play.Run("wait 2");
 			Assert.Equal(x, mon.distance_x);
 
 			// options and its close: back to the pause menu; resume: the units walk on
 			play.Run("tap 479 251", "wait 0.5");
-			Assert.Equal(4, F<int>(game, "game_state"));
+			Assert.Equal(4, Play.Field<int>(game, "game_state"));
 			play.Run("tap 693 492", "wait 0.5");
-			Assert.Equal(2, F<int>(game, "game_state"));
+			Assert.Equal(2, Play.Field<int>(game, "game_state"));
 			play.Run("tap 480 348", "wait 1");
-			Assert.Equal(1, F<int>(game, "game_state"));
+			Assert.Equal(1, Play.Field<int>(game, "game_state"));
 			Assert.True(mon.distance_x < x);
 
 			// give up, then no: play goes on
 			play.Run("tap 910 526", "wait 0.5", "tap 482 157", "wait 0.5");
-			Assert.Equal(5, F<int>(game, "game_state"));
+			Assert.Equal(5, Play.Field<int>(game, "game_state"));
 			play.Run("tap 583 330", "wait 0.5");
-			Assert.Equal(1, F<int>(game, "game_state"));
+			Assert.Equal(1, Play.Field<int>(game, "game_state"));
 			Assert.False(c.pauseSW);
 		}
 
@@ -178,7 +169,7 @@ namespace Game.Tests
 			Play play = new Play();
 			play.Run(map_to_battle);
 			Main_Game game = Game();
-			Menu_Tutorial tut = F<Menu_Tutorial>(game, "tutorial_menu");
+			Menu_Tutorial tut = Play.Field<Menu_Tutorial>(game, "tutorial_menu");
 			play.Run("tap 480 320", "wait 1", "tap 480 10", "wait 1");	// welcome, the book
 			Assert.Equal(2, tut.scene_i);
 			play.Run("tap 268 10", "wait 0.3", "tap 374 10", "wait 0.3", "tap 480 10", "wait 0.3",
@@ -194,12 +185,12 @@ namespace Game.Tests
 			c.cur_skill_mana = 0;
 			play.Run("tap 483 261", "wait 1.5");	// the card
 			Assert.Equal(7, tut.scene_i);
-			Assert.Equal(0, F<int>(game, "mon_cnt"));
+			Assert.Equal(0, Play.Field<int>(game, "mon_cnt"));
 			play.Run("tap 480 320", "wait 1.5", "tap 480 320", "wait 0.5");
-			Assert.False(F<bool>(game, "tutorial_b"));
+			Assert.False(Play.Field<bool>(game, "tutorial_b"));
 			Assert.True(c.cur_skill_mana >= c.max_skill_mana - 1);
 			play.Run("wait 10");
-			Assert.True(F<int>(game, "mon_cnt") > 0);
+			Assert.True(Play.Field<int>(game, "mon_cnt") > 0);
 		}
 	}
 }

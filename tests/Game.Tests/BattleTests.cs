@@ -1,5 +1,3 @@
-using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -17,18 +15,7 @@ namespace Game.Tests
 		// A save past the first battle (the first castle won), written by the game's own save.
 		static string PrefsAfterFirstWin()
 		{
-			Play fresh = new Play();
-			fresh.Run("wait 0.1");
-			c.win_cnt = 1;
-			c.castle_enable_build_b[0] = true;
-			c.gold = 500;
-			c.Save_UserFile();
-			return File.ReadAllText(fresh.prefs_s);
-		}
-
-		static T Field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+			return Play.Saved(() => { c.win_cnt = 1; c.castle_enable_build_b[0] = true; c.gold = 500; });
 		}
 
 		static Main_Game Game()
@@ -43,17 +30,17 @@ namespace Game.Tests
 			play.Run(map_to_battle);
 			Assert.Equal(2, Application.loadedLevel);
 			Main_Game game = Game();
-			Assert.False(Field<bool>(game, "tutorial_b"));
+			Assert.False(Play.Field<bool>(game, "tutorial_b"));
 
 			// The ready text plays two seconds, then the battle runs and the first group comes in.
 			play.Run("wait 1");
-			Assert.Equal(0, Field<int>(game, "game_state"));
+			Assert.Equal(0, Play.Field<int>(game, "game_state"));
 			string log = play.Run("wait 8", "dump");
-			Assert.Equal(1, Field<int>(game, "game_state"));
+			Assert.Equal(1, Play.Field<int>(game, "game_state"));
 			Assert.Contains("clip=\"Audio/bg/0\"", log);
 
 			float[] group = c.mon_group[c.stage_table[0][0][1]];
-			SpriteAni_mon[] mon_sp = Field<SpriteAni_mon[]>(game, "mon_sp");
+			SpriteAni_mon[] mon_sp = Play.Field<SpriteAni_mon[]>(game, "mon_sp");
 			int n = 0;
 			for (int i = 0; i < mon_sp.Length; i++) {
 				if (mon_sp[i] == null)
@@ -68,7 +55,7 @@ namespace Game.Tests
 			Assert.True(n >= 2);
 			// Both towers stand, at the top of the lane.
 			Assert.True(c.Our_HP > 0 && c.Enemy_HP > 0);
-			foreach (GameObject tower in Field<GameObject[]>(game, "tower_obj"))
+			foreach (GameObject tower in Play.Field<GameObject[]>(game, "tower_obj"))
 				Assert.Equal(c.bg_start_y, tower.transform.position.y);
 		}
 
@@ -79,7 +66,7 @@ namespace Game.Tests
 			play.Run(map_to_battle);
 			// pause, give up, yes
 			play.Run("wait 3", "tap 910 526", "wait 1", "tap 480 157", "wait 1", "tap 396 329", "wait 1");
-			Assert.Equal(3, Field<int>(Game(), "game_state"));
+			Assert.Equal(3, Play.Field<int>(Game(), "game_state"));
 			Assert.Equal(2, c.last_win_i);
 			Assert.Equal(500u, c.gold);
 		}
@@ -90,11 +77,11 @@ namespace Game.Tests
 			Play play = new Play();
 			play.Run(map_to_battle);
 			Main_Game game = Game();
-			Assert.True(Field<bool>(game, "tutorial_b"));
+			Assert.True(Play.Field<bool>(game, "tutorial_b"));
 			play.Run("wait 10");
-			Assert.Equal(1, Field<int>(game, "game_state"));
-			Assert.Equal(0, Field<int>(game, "mon_cnt"));
-			foreach (SpriteAni_mon m in Field<SpriteAni_mon[]>(game, "mon_sp"))
+			Assert.Equal(1, Play.Field<int>(game, "game_state"));
+			Assert.Equal(0, Play.Field<int>(game, "mon_cnt"));
+			foreach (SpriteAni_mon m in Play.Field<SpriteAni_mon[]>(game, "mon_sp"))
 				Assert.Null(m);
 		}
 	}

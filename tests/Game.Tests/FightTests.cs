@@ -1,5 +1,3 @@
-using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -17,22 +15,14 @@ namespace Game.Tests
 		// A battle past the first one (no tutorial), from a save written by the game itself.
 		static Main_Game Battle(out Play play)
 		{
-			Play fresh = new Play();
-			fresh.Run("wait 0.5");	// the map made a new save
-			c.win_cnt = 1;
-			c.Save_UserFile();
-			play = new Play(File.ReadAllText(fresh.prefs_s));
+			play = new Play(Play.Saved(() => c.win_cnt = 1));
 			play.Run(map_to_battle);
 			Main_Game game = GameObject.Find("Main Camera").GetComponent<Main_Game>();
-			Assert.Equal(1, F<int>(game, "game_state"));
-			Assert.False(F<bool>(game, "tutorial_b"));
+			Assert.Equal(1, Play.Field<int>(game, "game_state"));
+			Assert.False(Play.Field<bool>(game, "tutorial_b"));
 			return game;
 		}
 
-		static T F<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-		}
 
 		static string Tap(Rect r)
 		{
@@ -42,8 +32,8 @@ namespace Game.Tests
 		// The active letter pan showing ch.
 		static int Pan(Main_Game game, char ch)
 		{
-			GameObject[] pan_obj = F<GameObject[]>(game, "pan_obj");
-			SpriteAni_Pan_text[] pan_txt_sp = F<SpriteAni_Pan_text[]>(game, "pan_txt_sp");
+			GameObject[] pan_obj = Play.Field<GameObject[]>(game, "pan_obj");
+			SpriteAni_Pan_text[] pan_txt_sp = Play.Field<SpriteAni_Pan_text[]>(game, "pan_txt_sp");
 			for (int i = 0; i < pan_obj.Length; i++)
 				if (pan_obj[i].active && pan_txt_sp[i].char_n + 'a' == ch)
 					return i;
@@ -58,10 +48,10 @@ namespace Game.Tests
 			Assert.Equal(80, (int)c.cur_cp);
 
 			play.Run("tap 480 20", "wait 0.3");		// the magic book
-			string word_s = F<string>(game, "word_s");
-			Assert.True(F<bool>(game, "word_typing_b"));
-			Assert.NotEqual("", F<TextMesh>(game, "ui_ballon_txt_kor_tm").text);
-			SpriteAni_UI[] pan_sp = F<SpriteAni_UI[]>(game, "pan_sp");
+			string word_s = Play.Field<string>(game, "word_s");
+			Assert.True(Play.Field<bool>(game, "word_typing_b"));
+			Assert.NotEqual("", Play.Field<TextMesh>(game, "ui_ballon_txt_kor_tm").text);
+			SpriteAni_UI[] pan_sp = Play.Field<SpriteAni_UI[]>(game, "pan_sp");
 
 			// A pan out of order: the cross, and the word waits for its first letter.
 			int wrong_i = -1;
@@ -75,7 +65,7 @@ namespace Game.Tests
 			foreach (char ch in word_s)
 				play.Run(Tap(pan_sp[Pan(game, ch)].hit_r), "wait 0.1");
 			// Well inside the time: awesome, its score and 30 creator points (up to the max).
-			Assert.Equal(3, F<int>(game, "last_word_effect_n"));
+			Assert.Equal(3, Play.Field<int>(game, "last_word_effect_n"));
 			Assert.Equal(50u, c.score);
 			Assert.Equal(c.max_cp, c.cur_cp, 0);
 		}
@@ -85,18 +75,18 @@ namespace Game.Tests
 		{
 			Main_Game game = Battle(out Play play);
 			play.Run("tap 255 120", "wait 0.1");
-			SpriteAni_mon ant = F<SpriteAni_mon[]>(game, "our_sp")[1];
+			SpriteAni_mon ant = Play.Field<SpriteAni_mon[]>(game, "our_sp")[1];
 			Assert.Equal(0, ant.type_n);
 			Assert.True(ant.distance_x < c.our_distance_x_min + 10);	// out at our tower
 			for (int i = 0; i < 4; i++)
 				play.Run("wait 2.1", "tap 255 120");
-			Assert.Equal(6, F<int>(game, "our_cnt"));	// the hero and five ants
+			Assert.Equal(6, Play.Field<int>(game, "our_cnt"));	// the hero and five ants
 
 			// Too few points: the button is gone and a tap there makes nothing.
 			float cp = c.cur_cp;
 			Assert.True(cp < 20);
 			play.Run("tap 255 120", "wait 0.1");
-			Assert.Equal(6, F<int>(game, "our_cnt"));
+			Assert.Equal(6, Play.Field<int>(game, "our_cnt"));
 			Assert.Equal(cp, c.cur_cp, 1);
 
 			// The ants meet the first cameleons; each kill pays experience, score and gold.
@@ -111,7 +101,7 @@ namespace Game.Tests
 		public void TheHeroWalksWithTheArrowsTheCameraFollowsAndItComesBackAfterDying()
 		{
 			Main_Game game = Battle(out Play play);
-			SpriteAni_mon hero = F<SpriteAni_mon[]>(game, "our_sp")[0];
+			SpriteAni_mon hero = Play.Field<SpriteAni_mon[]>(game, "our_sp")[0];
 			float x = hero.distance_x;
 			play.Run("down 860 138", "wait 6", "up 860 138", "wait 0.5");
 			Assert.True(hero.distance_x > x + 500);
@@ -121,16 +111,16 @@ namespace Game.Tests
 			// Weak, into the monsters: it falls, the arrows go and the countdown runs.
 			hero.hp = 1;
 			play.Run("down 860 138", "wait 6", "up 860 138", "wait 20");
-			Assert.Null(F<SpriteAni_mon[]>(game, "our_sp")[0]);
-			Assert.True(F<bool>(game, "hero_was_died_b"));
-			Assert.False(F<GameObject[]>(game, "ui_obj")[5].active);
+			Assert.Null(Play.Field<SpriteAni_mon[]>(game, "our_sp")[0]);
+			Assert.True(Play.Field<bool>(game, "hero_was_died_b"));
+			Assert.False(Play.Field<GameObject[]>(game, "ui_obj")[5].active);
 			Assert.True(c.hero_display_respawn_time_n > 0);
 
 			play.Run("wait " + (c.hero_display_respawn_time_n + 2));
-			hero = F<SpriteAni_mon[]>(game, "our_sp")[0];
+			hero = Play.Field<SpriteAni_mon[]>(game, "our_sp")[0];
 			Assert.NotNull(hero);
 			Assert.Equal(hero.hp_max, hero.hp);
-			Assert.True(F<GameObject[]>(game, "ui_obj")[5].active);
+			Assert.True(Play.Field<GameObject[]>(game, "ui_obj")[5].active);
 		}
 	}
 }

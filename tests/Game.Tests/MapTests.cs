@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -20,18 +19,6 @@ namespace Game.Tests
 		const string C_YES = "tap 397 330";
 		const string C_OK = "tap 495 330";
 
-		/// <summary>
-		/// A prefs file as the game saves it (c.Load_UserFile makes a new game, c.Save_UserFile
-		/// writes the values set).
-		/// </summary>
-		static string Saved(Action set)
-		{
-			Play p = new Play();
-			c.Load_UserFile();
-			set();
-			c.Save_UserFile();
-			return File.ReadAllText(p.prefs_s);
-		}
 
 		static Main_WorldMap Map()
 		{
@@ -83,7 +70,7 @@ namespace Game.Tests
 		[Fact]
 		public void UpgradeSpendsTheFeeRaisesTheLevelAndSavesThenAsksForABattle()
 		{
-			string prefs = Saved(() => { c.gold = 350; c.castle_build_level_n[0] = 3; c.castle_enable_build_b[0] = true; });
+			string prefs = Play.Saved(() => { c.gold = 350; c.castle_build_level_n[0] = 3; c.castle_enable_build_b[0] = true; });
 			Play play = new Play(prefs);
 			play.Run(to_map);
 			play.Run(open_castle_0);
@@ -114,7 +101,7 @@ namespace Game.Tests
 		public void DowngradeNoticeAndTaxAfterTheFifthWinCountCreditedOnce()
 		{
 			// A lost battle marked castle 5 (level 3) for a downgrade; the win count stands at 4.
-			string prefs = Saved(() => {
+			string prefs = Play.Saved(() => {
 				for (int i = 0; i < 6; i++) c.castle_build_level_n[i] = (i < 5) ? 4 : 3;
 				c.castle_downgrade_flag_i = 5;
 				c.menu_downgrade_popup_notice_b = true;
@@ -161,7 +148,7 @@ namespace Game.Tests
 			Assert.Equal(0u, c.gold);
 			Assert.Contains("_AQSSDFW0", File.ReadAllText(play.prefs_s));
 
-			string prefs = Saved(() => {
+			string prefs = Play.Saved(() => {
 				c.gold = 1234; c.score = 5678; c.win_cnt = 7; c.cur_hero_exp = 400;
 				c.castle_build_level_n[0] = 5; c.castle_build_level_n[1] = 2; c.castle_enable_build_b[1] = true;
 				c.our_level[0] = 3; c.hero_skill_level[5] = 2;

@@ -31,12 +31,7 @@ namespace Game.Tests
 		/// </summary>
 		static string Prefs(uint gold, int skill0_lv = 0)
 		{
-			Play first = new Play();
-			first.Run("wait 0.1");
-			c.gold = gold;
-			c.hero_skill_level[0] = skill0_lv;
-			c.Save_UserFile();
-			return File.ReadAllText(first.prefs_s);
+			return Play.Saved(() => { c.gold = gold; c.hero_skill_level[0] = skill0_lv; });
 		}
 
 		static Play Restart(Play play)

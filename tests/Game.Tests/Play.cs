@@ -41,6 +41,27 @@ namespace Game.Tests
 
 		public string Log { get { return output.ToString(); } }
 
+		/// <summary>
+		/// A prefs file as the game saves it: the new game the map makes at its start, with the
+		/// values set changes, saved by the game's own c.Save_UserFile.
+		/// </summary>
+		public static string Saved(Action set)
+		{
+			Play p = new Play();
+			p.Run("wait 0.1");
+			set();
+			c.Save_UserFile();
+			return File.ReadAllText(p.prefs_s);
+		}
+
+		/// <summary>
+		/// A field of a game object, private ones too.
+		/// </summary>
+		public static T Field<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+		}
+
 		// Statics of the game's classes keep their values in one process: set them back to the values
 		// they had before the first start (arrays copied, as the game changes them in place).
 		static System.Collections.Generic.Dictionary<FieldInfo, object> first_statics;

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -58,15 +57,13 @@ namespace Game.Tests
 		// A save made by the game itself: castle 0 built three times (level 4), which opens castle 1.
 		static string SavedGame()
 		{
-			Play first = new Play();
-			first.Run("wait 0.1");
-			c.gold = 100000;
-			for (int i = 0; i < 3; i++) {
-				c.castle_enable_build_b[0] = true;
-				c.Castle_build_levelup(0);
-			}
-			PlayerPrefs.Save();
-			return File.ReadAllText(first.prefs_s);
+			return Play.Saved(() => {
+				c.gold = 100000;
+				for (int i = 0; i < 3; i++) {
+					c.castle_enable_build_b[0] = true;
+					c.Castle_build_levelup(0);
+				}
+			});
 		}
 
 		[Fact]
