@@ -33,40 +33,8 @@ public class SpriteAni_turtle : SpriteAni_mon
 		hp_hotspot_x = 0.0f;
 		hp_hotspot_y = 90f;
 
-		// Rows: walk, attack (hits on ani_at_i), hit, die (ends on the lying frame 0).
-		ani_no = new int[][] 
-			{ 
-			new int[] {  1,  2,  3,  4 },			//	_ani_stop_1
-			new int[] {  5,  6,  7,  8,  9 },		//	_ani_right_2
-			new int[] { 10, 11 },					//	_ani_at_hit_3
-			new int[] { 12, 13, 14, 0 }			//	_ani_dead_3
-			};
-
-		// Placeholder sheet: 64x64 cells in a 4x4 grid.
-		sp_img_width  = 256;
-		sp_img_height = 256;
-
-		//{ x, y, w, h, cx, cy},
-		//{  0,  1,  2,  3,  4,  5},
-		//
-		sp_frame = new float[][] 
-			{ 
-			new float[] {  0,   0, 64, 64, 0, 0 },
-			new float[] { 64,   0, 64, 64, 0, 0 },
-			new float[] {128,   0, 64, 64, 0, 0 },
-			new float[] {192,   0, 64, 64, 0, 0 },
-			new float[] {  0,  64, 64, 64, 0, 0 },
-			new float[] { 64,  64, 64, 64, 0, 0 },
-			new float[] {128,  64, 64, 64, 0, 0 },
-			new float[] {192,  64, 64, 64, 0, 0 },
-			new float[] {  0, 128, 64, 64, 0, 0 },
-			new float[] { 64, 128, 64, 64, 0, 0 },
-			new float[] {128, 128, 64, 64, 0, 0 },
-			new float[] {192, 128, 64, 64, 0, 0 },
-			new float[] {  0, 192, 64, 64, 0, 0 },
-			new float[] { 64, 192, 64, 64, 0, 0 },
-			new float[] {128, 192, 64, 64, 0, 0 }
-			};
+		// Rows: walk, attack (hits on ani_at_i), hit, die; blank placeholder frames.
+		Frames_placeholder();
 	}
 
 //---------------------------------------------------
