@@ -33,7 +33,7 @@ public class Menu_Tutorial : Menu_Base
 		new string[]{ "책이 빛나면", "영웅을 눌러", "스킬판을 여세요." },
 		new string[]{ "아래 단어들을", "문장 순서대로", "눌러 주세요." },
 		new string[]{ "빛나는 카드를 눌러", "스킬을 쓰세요." },
-		new string[]{ "주문을 잘 외우면", "푸파구슬이 모입니다.", "아래 버튼으로", "유닛을 만드세요." },
+		new string[]{ "주문을 잘 외우면 점수가", "모입니다. 아래 버튼은", "그 점수로 유닛을 만들어요.", "(눌러서 계속)" },
 		new string[]{ "이제 적의 탑을", "무너뜨리세요!", "행운을 빌어요.", "(눌러서 시작)" },
 	};
 
@@ -46,7 +46,7 @@ public class Menu_Tutorial : Menu_Base
 		new string[]{ "When the book shines,", "tap the hero to open", "the skill panel." },
 		new string[]{ "Tap the words below", "in the sentence's", "order." },
 		new string[]{ "Tap a shining card", "to cast its skill." },
-		new string[]{ "Good spells gather", "pupa marbles. Tap", "the buttons below", "to make units." },
+		new string[]{ "Good spells gather points.", "The buttons below will", "spend them on units.", "(tap to go on)" },
 		new string[]{ "Now bring down", "the enemy tower!", "Good luck.", "(tap to start)" },
 	};
 

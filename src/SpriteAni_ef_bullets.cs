@@ -94,7 +94,7 @@ public class SpriteAni_ef_bullets : SpriteAni {
 	}
 	
 	void Update () {
-		if (c.unit_pauseSW) {
+		if (c.unit_pauseSW || c.pauseSW) {
 			return;
 		}
 		

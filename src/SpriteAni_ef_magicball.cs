@@ -116,7 +116,7 @@ public class SpriteAni_ef_magicball : SpriteAni {
 	}
 	
 	void Update () {
-		if (!fly_b || c.unit_pauseSW) {
+		if (!fly_b || c.unit_pauseSW || c.pauseSW) {
 			return;
 		}
 		

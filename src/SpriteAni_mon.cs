@@ -93,8 +93,12 @@ public class SpriteAni_mon : SpriteAni
 	//---------------------------------------------------
 	// states
 	//---------------------------------------------------
+	// Once in its die row a unit plays it out and Our_AI_stand_endframe removes it: nothing puts
+	// it back to stand, walk, attack or hit.
 	void SetAni_state(int n, bool repeat_b)
 	{
+		if (IsAni_die())
+			return;
 		repeatSW = repeat_b;
 		if (ani_state == n)
 			return;
@@ -111,7 +115,7 @@ public class SpriteAni_mon : SpriteAni
 	public void SetAni_walk()
 	{
 		SetAni_state(_ani_stop_1, true);
-		ani_move_b = true;
+		ani_move_b = !IsAni_die();
 	}
 
 	// The hero walks by the arrows, a frame's step each frame an arrow is held, so its

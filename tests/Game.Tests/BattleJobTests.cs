@@ -6,12 +6,6 @@ namespace Game.Tests
 	// Battle jobs 4-7 (issue 6): hero skills, result, pause, tutorial.
 	public class BattleJobTests
 	{
-		static readonly string[] map_to_battle = {
-			"wait 2", "tap 480 320", "wait 2", "tap 480 190", "wait 3",
-			"down 240 160", "wait 0.2", "up 240 160", "wait 1",
-			"down 620 230", "wait 0.2", "up 620 230", "wait 1", "tap 382 295", "wait 4",
-		};
-
 		// A save past the first battle (castle 0 won and built to level 2), by the game's own save.
 		static string Prefs(uint hero_exp, int unit_lv)
 		{
@@ -23,11 +17,6 @@ namespace Game.Tests
 				c.our_level[3] = (int)Mathf.Sqrt(hero_exp / 50f);
 				c.our_level[0] = c.our_level[1] = unit_lv;
 			});
-		}
-
-		static Main_Game Game()
-		{
-			return GameObject.Find("Main Camera").GetComponent<Main_Game>();
 		}
 
 		// Taps the sentence's words on the bottom pans (x 150 + 220 i) in order.
@@ -47,9 +36,9 @@ namespace Game.Tests
 		public void HeroSkillPanelSentenceCardsAndTimeout()
 		{
 			Play play = new Play(Prefs(7800, 0));	// hero level 12: four cards
-			play.Run(map_to_battle);
-			Main_Game game = Game();
-			play.Run("wait 30", "tap 330 323", "wait 0.3");
+			play.Run(Play.map_to_battle);
+			Main_Game game = Play.Game();
+			play.Run("wait 33.5", "tap 330 323", "wait 0.3");
 			Assert.True(Play.Field<bool>(game, "view_skill_pan_b"));
 			Assert.True(c.unit_pauseSW);
 			// The panel is drawn (made behind, moved in front).
@@ -92,8 +81,8 @@ namespace Game.Tests
 		public void WonBattleRewardsSavesAndTheMapShowsTheBuildableCastle()
 		{
 			Play play = new Play(Prefs(7800, 19));
-			play.Run(map_to_battle);
-			Main_Game game = Game();
+			play.Run(Play.map_to_battle);
+			Main_Game game = Play.Game();
 			for (int i = 0; i < 60 && Play.Field<int>(game, "game_state") != 3; i++)
 				play.Run("tap 255 120", "wait 1", "tap 345 120", "wait 1");
 			Assert.Equal(3, Play.Field<int>(game, "game_state"));
@@ -108,7 +97,7 @@ namespace Game.Tests
 			// ok: the map in its map state, the castle's build flag up, the rewards as saved.
 			play.Run("tap 480 130", "wait 3");
 			Assert.Equal(1, Application.loadedLevel);
-			Main_WorldMap map = GameObject.Find("Main Camera").GetComponent<Main_WorldMap>();
+			Main_WorldMap map = Play.Map();
 			Assert.Equal(0, Play.Field<int>(map, "menu_state"));
 			Assert.True(Play.Field<GameObject[]>(GameObject.Find("map").GetComponent<move_scrollmap>(), "ui3_flag_enable_build_obj")[0].active);
 			Assert.Equal(gold, c.gold);
@@ -120,8 +109,8 @@ namespace Game.Tests
 		public void LostBattleMarksTheCastleDowngradedOnTheMap()
 		{
 			Play play = new Play(Prefs(120, 0));
-			play.Run(map_to_battle);
-			Main_Game game = Game();
+			play.Run(Play.map_to_battle);
+			Main_Game game = Play.Game();
 			for (int i = 0; i < 60 && Play.Field<int>(game, "game_state") != 3; i++)
 				play.Run("wait 5");
 			Assert.Equal(0f, c.Our_HP);
@@ -133,12 +122,12 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void PauseStopsTheUnitsOptionsAndGiveUpNoResume()
+		public void PauseStopsTheUnitsAndShotsOptionsAndGiveUpNoResume()
 		{
 			Play play = new Play(Prefs(120, 0));
-			play.Run(map_to_battle);
-			Main_Game game = Game();
-			play.Run("wait 4", "tap 910 526", "wait 0.2");
+			play.Run(Play.map_to_battle);
+			Main_Game game = Play.Game();
+			play.Run("wait 7.5", "tap 910 526", "wait 0.2");
 			Assert.Equal(2, Play.Field<int>(game, "game_state"));
 			Assert.True(c.pauseSW);
 			SpriteAni_mon mon = Play.Field<SpriteAni_mon[]>(game, "mon_sp")[0];
@@ -161,16 +150,33 @@ namespace Game.Tests
 			play.Run("tap 583 330", "wait 0.5");
 			Assert.Equal(1, Play.Field<int>(game, "game_state"));
 			Assert.False(c.pauseSW);
+
+			// The hero's first magic ball holds still through a pause; after resume it lands and hurts.
+			SpriteAni_ef_magicball[] balls = Play.Field<SpriteAni_ef_magicball[]>(game, "hero_magicball_sp");
+			SpriteAni_ef_magicball ball = null;
+			for (int i = 0; i < 600 && ball == null; i++) {
+				play.Run("wait 0.1");
+				ball = System.Array.Find(balls, b => b.fly_b && b.ani_state == 0);
+			}
+			play.Run("tap 910 526", "wait 0.2");
+			float ball_x = ball.distance_x;
+			play.Run("wait 2");
+			Assert.Equal(ball_x, ball.distance_x);
+			Assert.Equal(0, ball.ani_state);
+			SpriteAni_mon[] mon_sp = Play.Field<SpriteAni_mon[]>(game, "mon_sp");
+			Assert.DoesNotContain(mon_sp, m => m != null && m.hp < m.hp_max);
+			play.Run("tap 480 348", "wait 1");
+			Assert.Contains(mon_sp, m => m != null && m.hp < m.hp_max);
 		}
 
 		[Fact]
 		public void TutorialWalksThroughItsScenesThenPlayGoesOnWithMana()
 		{
 			Play play = new Play();
-			play.Run(map_to_battle);
-			Main_Game game = Game();
+			play.Run(Play.map_to_battle);
+			Main_Game game = Play.Game();
 			Menu_Tutorial tut = Play.Field<Menu_Tutorial>(game, "tutorial_menu");
-			play.Run("tap 480 320", "wait 1", "tap 480 10", "wait 1");	// welcome, the book
+			play.Run("wait 3.5", "tap 480 320", "wait 1", "tap 480 10", "wait 1");	// welcome, the book
 			Assert.Equal(2, tut.scene_i);
 			play.Run("tap 268 10", "wait 0.3", "tap 374 10", "wait 0.3", "tap 480 10", "wait 0.3",
 			         "tap 586 10", "wait 0.3", "tap 692 10", "wait 2");	// m a g i c

@@ -5,31 +5,19 @@ namespace Game.Tests
 {
 	public class BattleTests
 	{
-		// From a fresh start: intro skipped, title to the map, the first castle's guide, Battle, Yes.
-		static readonly string[] map_to_battle = {
-			"wait 1.5", "tap 480 320", "wait 2", "tap 480 190", "wait 3",
-			"down 240 160", "wait 0.2", "up 240 160", "wait 1",
-			"tap 620 230", "wait 1", "tap 382 295", "wait 0.5",
-		};
-
 		// A save past the first battle (the first castle won), written by the game's own save.
 		static string PrefsAfterFirstWin()
 		{
 			return Play.Saved(() => { c.win_cnt = 1; c.castle_enable_build_b[0] = true; c.gold = 500; });
 		}
 
-		static Main_Game Game()
-		{
-			return GameObject.Find("Main Camera").GetComponent<Main_Game>();
-		}
-
 		[Fact]
 		public void LaterBattleReachesPlayWithTheFirstWaveOnTheLane()
 		{
 			Play play = new Play(PrefsAfterFirstWin());
-			play.Run(map_to_battle);
+			play.Run(Play.map_to_battle);
 			Assert.Equal(2, Application.loadedLevel);
-			Main_Game game = Game();
+			Main_Game game = Play.Game();
 			Assert.False(Play.Field<bool>(game, "tutorial_b"));
 
 			// The ready text plays two seconds, then the battle runs and the first group comes in.
@@ -60,29 +48,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void GiveUpGivesBackTheGoldTheBattleStartedWith()
+		public void GiveUpGivesBackTheGoldExpAndScoreTheBattleStartedWith()
 		{
 			Play play = new Play(PrefsAfterFirstWin());
-			play.Run(map_to_battle);
+			play.Run(Play.map_to_battle);
+			uint gold = c.gold, exp = c.cur_hero_exp, score = c.score;
+			// The hero's magic balls kill the first monsters: the battle earns.
+			play.Run("wait 35");
+			Assert.True(c.mon_killed_cnt > 0);
+			Assert.True(c.gold > gold && c.cur_hero_exp > exp && c.score > score);
 			// pause, give up, yes
-			play.Run("wait 3", "tap 910 526", "wait 1", "tap 480 157", "wait 1", "tap 396 329", "wait 1");
-			Assert.Equal(3, Play.Field<int>(Game(), "game_state"));
+			play.Run("tap 910 526", "wait 1", "tap 480 157", "wait 1", "tap 396 329", "wait 1");
+			Assert.Equal(3, Play.Field<int>(Play.Game(), "game_state"));
 			Assert.Equal(2, c.last_win_i);
-			Assert.Equal(500u, c.gold);
-		}
-
-		[Fact]
-		public void FirstBattleRunsTheTutorialAndMakesNoMonsters()
-		{
-			Play play = new Play();
-			play.Run(map_to_battle);
-			Main_Game game = Game();
-			Assert.True(Play.Field<bool>(game, "tutorial_b"));
-			play.Run("wait 10");
-			Assert.Equal(1, Play.Field<int>(game, "game_state"));
-			Assert.Equal(0, Play.Field<int>(game, "mon_cnt"));
-			foreach (SpriteAni_mon m in Play.Field<SpriteAni_mon[]>(game, "mon_sp"))
-				Assert.Null(m);
+			Assert.Equal(gold, c.gold);
+			Assert.Equal(exp, c.cur_hero_exp);
+			Assert.Equal(score, c.score);
 		}
 	}
 }

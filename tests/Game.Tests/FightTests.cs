@@ -5,19 +5,13 @@ namespace Game.Tests
 {
 	public class FightTests
 	{
-		// Title to the map, the first castle's guide, Battle, Yes; then the ready text runs out.
-		static readonly string[] map_to_battle = {
-			"wait 1.5", "tap 480 320", "wait 2", "tap 480 190", "wait 3",
-			"down 240 160", "wait 0.2", "up 240 160", "wait 1",
-			"tap 620 230", "wait 1", "tap 382 295", "wait 3.5",
-		};
-
 		// A battle past the first one (no tutorial), from a save written by the game itself.
 		static Main_Game Battle(out Play play)
 		{
 			play = new Play(Play.Saved(() => c.win_cnt = 1));
-			play.Run(map_to_battle);
-			Main_Game game = GameObject.Find("Main Camera").GetComponent<Main_Game>();
+			play.Run(Play.map_to_battle);
+			play.Run("wait 3");		// the ready text runs out
+			Main_Game game = Play.Game();
 			Assert.Equal(1, Play.Field<int>(game, "game_state"));
 			Assert.False(Play.Field<bool>(game, "tutorial_b"));
 			return game;
@@ -98,7 +92,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheHeroWalksWithTheArrowsTheCameraFollowsAndItComesBackAfterDying()
+		public void TheHeroWalksWithTheArrowsTheCameraFollowsAndDiesOnceWithAnArrowHeldThenComesBack()
 		{
 			Main_Game game = Battle(out Play play);
 			SpriteAni_mon hero = Play.Field<SpriteAni_mon[]>(game, "our_sp")[0];
@@ -108,15 +102,17 @@ namespace Game.Tests
 			Assert.True(c.bg_distance_x > 0);
 			Assert.True(c.BgScroll_Isin_camera_pos(hero.distance_x, 0));	// still on screen
 
-			// Weak, into the monsters: it falls, the arrows go and the countdown runs.
+			// Weak, into the monsters with the arrow held: it falls once, is removed, the arrows go
+			// and the countdown runs.
 			hero.hp = 1;
-			play.Run("down 860 138", "wait 6", "up 860 138", "wait 20");
+			play.Run("down 860 138", "wait 20");
 			Assert.Null(Play.Field<SpriteAni_mon[]>(game, "our_sp")[0]);
+			Assert.Equal(1, c.our_killed_cnt);
 			Assert.True(Play.Field<bool>(game, "hero_was_died_b"));
 			Assert.False(Play.Field<GameObject[]>(game, "ui_obj")[5].active);
 			Assert.True(c.hero_display_respawn_time_n > 0);
 
-			play.Run("wait " + (c.hero_display_respawn_time_n + 2));
+			play.Run("up 860 138", "wait " + (c.hero_display_respawn_time_n + 1));
 			hero = Play.Field<SpriteAni_mon[]>(game, "our_sp")[0];
 			Assert.NotNull(hero);
 			Assert.Equal(hero.hp_max, hero.hp);

@@ -20,11 +20,6 @@ namespace Game.Tests
 		const string C_OK = "tap 495 330";
 
 
-		static Main_WorldMap Map()
-		{
-			return GameObject.Find("Main Camera").GetComponent<Main_WorldMap>();
-		}
-
 		/// <summary>
 		/// Whether the dump shows an object with this script in this ani_state, drawn.
 		/// </summary>
@@ -75,7 +70,7 @@ namespace Game.Tests
 			play.Run(to_map);
 			play.Run(open_castle_0);
 			play.Run(C_UPGRADE, "wait 0.5");
-			Assert.Equal(1, Map().popup_i);		// confirm
+			Assert.Equal(1, Play.Map().popup_i);		// confirm
 			string d = play.Run(C_YES, "wait 0.5", "dump SpriteAni_UI_map");
 
 			Assert.Equal(50u, c.gold);			// 300 at level 3 on the first ten castles
@@ -87,7 +82,7 @@ namespace Game.Tests
 			// Not won again yet: the upgrade asks for a battle first.
 			play.Run(open_castle_0);
 			play.Run(C_UPGRADE, "wait 0.5");
-			Assert.Equal(3, Map().popup_i);
+			Assert.Equal(3, Play.Map().popup_i);
 
 			// Saved: a restart loads it.
 			new Play(File.ReadAllText(play.prefs_s));
@@ -127,7 +122,7 @@ namespace Game.Tests
 			uint tax = 0;
 			for (int i = 0; i < 6; i++) tax += c.Castle_get_tax(i);
 			Assert.Equal((int)tax, c.last_tax_n);
-			Assert.Equal(8, Map().popup_i);
+			Assert.Equal(8, Play.Map().popup_i);
 			play.Run(C_OK, "wait 0.5");
 			Assert.Equal(10u + tax, c.gold);
 

@@ -22,8 +22,6 @@ namespace Game.Tests
 
 		static int State() { return c.woldmap_menu_state_log; }
 
-		static Main_WorldMap Map() { return GameObject.Find("Main Camera").GetComponent<Main_WorldMap>(); }
-
 		static Menu_SkillUnit Board() { return GameObject.Find("Main Camera").GetComponent<Menu_SkillUnit>(); }
 
 		/// <summary>
@@ -116,10 +114,10 @@ namespace Game.Tests
 			Assert.Equal(1, c.our_level[0]);
 			play.Run(UPGRADE, "wait 0.5");
 			Assert.Equal(-1, c.pop_result_n);
-			Assert.Equal(2, Map().popup_i);
+			Assert.Equal(2, Play.Map().popup_i);
 			Assert.Equal(50u, c.gold);
 			play.Run(OK, "wait 1", CONFIRM, "wait 1");
-			Assert.Equal(6, Map().popup_i);
+			Assert.Equal(6, Play.Map().popup_i);
 			play.Run(YES, "wait 1.5");
 			Assert.Equal(0, State());
 

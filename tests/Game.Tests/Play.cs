@@ -41,6 +41,23 @@ namespace Game.Tests
 
 		public string Log { get { return output.ToString(); } }
 
+		// From a fresh start: intro skipped, title to the map, the first castle's guide, Battle, Yes.
+		public static readonly string[] map_to_battle = {
+			"wait 1.5", "tap 480 320", "wait 2", "tap 480 190", "wait 3",
+			"down 240 160", "wait 0.2", "up 240 160", "wait 1",
+			"tap 620 230", "wait 1", "tap 382 295", "wait 0.5",
+		};
+
+		public static Main_WorldMap Map()
+		{
+			return GameObject.Find("Main Camera").GetComponent<Main_WorldMap>();
+		}
+
+		public static Main_Game Game()
+		{
+			return GameObject.Find("Main Camera").GetComponent<Main_Game>();
+		}
+
 		/// <summary>
 		/// A prefs file as the game saves it: the new game the map makes at its start, with the
 		/// values set changes, saved by the game's own c.Save_UserFile.
