@@ -50,11 +50,11 @@ class cn
 
 	public static int GAMEMSG_IDENTIFY_DATA = 247120579;
 	public static NetLogin net_login;
-	public const short CLT_GAMEINFO = 11;									// Client->Server 게임정보 요청 프로토콜
+	public static short CLT_GAMEINFO = 11;									// Client->Server 게임정보 요청 프로토콜
 	public const short SVR_GAMEINFO = 12;									// Server->Client 게임정보 응답 프로토콜
-	public const short CLT_UPDATEGAMEINFO = 21;							// Client->Server 게임보상 정보 업데이트 프로토콜
+	public static short CLT_UPDATEGAMEINFO = 21;							// Client->Server 게임보상 정보 업데이트 프로토콜
 	public const short SVR_UPDATEGAMEINFO = 22;							// Server->Client 게임보상 정보 업데이트 응답 프로토콜 
-	public const short CLT_UPDATECASTLEINFO = 31;							// Client->Server 캐슬정보 업데이트 프로토콜
+	public static short CLT_UPDATECASTLEINFO = 31;							// Client->Server 캐슬정보 업데이트 프로토콜
 	public const short SVR_UPDATECASTLEINFO = 32;							// Server->Client 캐슬정보 업데이트 응답 프로토콜
 	public static int MAX_CASTLE = 40;										// 총 캐슬 갯수
 	public static int MAX_UNITLEVEL = 7;									// 총 유닛 갯수

@@ -301,7 +301,7 @@ public class Menu_Option : Menu_Base
 
 		// Resets the current language label's animation every call, keeping it lit regardless of
 		// touch.
-		menu2_sp[C_GM2_POPUP2_TXT_KOR_I+c.lang_mode_n].ani_i = 0;
+		c.SP_AniState_reset(menu2_sp[C_GM2_POPUP2_TXT_KOR_I+c.lang_mode_n]);
 
 		switch(touch_n)
 		{

@@ -599,6 +599,7 @@ Unit_Motion_Return_Stand();
 	if(unit_bg_display_i < C_UNITBG_MAX)		{
 		unit_bg_sp[unit_bg_display_i].ResetAlpha();
 		unit_bg_sp[unit_bg_display_i].SetZ_Is(true);
+		cur_snd_i = snd_appear_mon[unit_bg_display_i];
 		unit_bg_display_f = 0;
 		unit_bg_display_i++;
 		}

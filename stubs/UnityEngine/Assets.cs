@@ -7,11 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public class Texture : Object
-	{
-		public int width = 1024;
-		public int height = 1024;
-	}
+	public class Texture : Object { }
 
 	public class Font : Object { }
 
@@ -135,18 +131,11 @@ namespace UnityEngine
 	// There is no network on this device: every download finishes at once with an error.
 	public class WWW
 	{
-		public string url;
 		public bool isDone = true;
 		public float progress = 1;
-		public string error;
+		public string error = "Could not resolve host: no network";
 		public AssetBundle assetBundle;
 
-		public WWW(string url)
-		{
-			this.url = url;
-			error = "Could not resolve host: no network";
-		}
-
-		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
+		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(); }
 	}
 }

@@ -11,16 +11,9 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return _gameObject; } internal set { _gameObject = value; } }
 		public Transform transform { get { return _gameObject.transform; } }
-		public Renderer renderer { get { return _gameObject.renderer; } }
 		public Camera camera { get { return _gameObject.camera; } }
-		public ParticleEmitter particleEmitter { get { return _gameObject.particleEmitter; } }
-
-		public override string name { get { return _gameObject.name; } set { _gameObject.name = value; } }
 
 		internal override bool IsGone { get { return destroyed || ReferenceEquals(_gameObject, null) || _gameObject.destroyed; } }
-
-		public T GetComponent<T>() where T : Component { return _gameObject.GetComponent<T>(); }
-		public Component GetComponent(string type) { return _gameObject.GetComponent(type); }
 
 		// Called on a fresh component of a copied object, with the original's component.
 		internal virtual void CopyFrom(Component original) { }
@@ -83,8 +76,6 @@ namespace UnityEngine
 	// Orthographic, one world unit per screen pixel, the screen centre on the camera's position.
 	public class Camera : Behaviour
 	{
-		public float orthographicSize = 320;
-
 		public static Camera main
 		{
 			get {
@@ -114,7 +105,6 @@ namespace UnityEngine
 		internal override void CopyFrom(Component original)
 		{
 			Camera cam = (Camera)original;
-			orthographicSize = cam.orthographicSize;
 			enabled = cam.enabled;
 		}
 	}

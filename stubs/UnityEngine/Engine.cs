@@ -38,7 +38,6 @@ namespace UnityEngine
 			Errors.Clear();
 			building = false;
 			frameCount = 0;
-			Time.frame_n = 0;
 			Time.time_f = 0;
 			touch_held = false;
 			touch_pos = Vector2.zero;
@@ -198,7 +197,6 @@ namespace UnityEngine
 		static void RunFrame(Touch[] touches, bool down, bool up, Event input_event)
 		{
 			frameCount++;
-			Time.frame_n = frameCount;
 			Time.time_f = (float)((frameCount - 1) * (1.0 / 30.0));
 			Input.frame_touches = touches;
 			if (touches.Length > 0)

@@ -25,41 +25,17 @@ namespace UnityEngine
 
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-		public static implicit operator bool(Object o) { return !IsNull(o); }
-
 		public override bool Equals(object o) { return ReferenceEquals(this, o) || (o == null && IsGone); }
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
-		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
 		public static Object Instantiate(Object original)
 		{
-			if (original is GameObject)
-				return ((GameObject)original).Clone(null, null);
-			if (original is Component) {
-				Component cp = (Component)original;
-				GameObject g = cp.gameObject.Clone(null, null);
-				return g.components[cp.gameObject.components.IndexOf(cp)];
-			}
-			return original.CloneAsset();
+			return ((GameObject)original).Clone(null, null);
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			if (original is GameObject)
-				return ((GameObject)original).Clone(position, rotation);
-			if (original is Component) {
-				Component cp = (Component)original;
-				GameObject g = cp.gameObject.Clone(position, rotation);
-				return g.components[cp.gameObject.components.IndexOf(cp)];
-			}
-			return original.CloneAsset();
-		}
-
-		internal virtual Object CloneAsset()
-		{
-			Object o = (Object)MemberwiseClone();
-			o.name = name + "(Clone)";
-			return o;
+			return ((GameObject)original).Clone(position, rotation);
 		}
 
 		// The object goes at the end of the frame; until then it still answers as alive.

@@ -31,11 +31,9 @@ namespace UnityEngine
 	public static class Time
 	{
 		internal static float time_f;
-		internal static int frame_n;
 
 		public static float deltaTime { get { return Engine.C_DELTA_F; } }
 		public static float time { get { return time_f; } }
-		public static int frameCount { get { return frame_n; } }
 	}
 
 	public static class Screen

@@ -75,6 +75,13 @@ namespace Game.Tests
 			Assert.Equal(0.8, c.snd_volume_bgm, 3);
 			Assert.Equal(0.9, c.snd_volume_sfx, 3);
 			Assert.Equal(1, c.lang_mode_n);
+			// The current language's label is lit in every frame, the other one is not.
+			SpriteAni_UI6[] label_sp = Play.Field<SpriteAni_UI6[]>(GameObject.Find("Main Camera").GetComponent<Menu_Option>(), "menu2_sp");
+			for (int i = 0; i < 6; i++) {
+				play.Run("wait 0.0334");
+				Assert.Equal(0, label_sp[1].ani_i);
+				Assert.NotEqual(0, label_sp[0].ani_i);
+			}
 			// The playing music follows.
 			Assert.Matches("AudioSource: clip=\"Audio/bg/\\d+\" volume=0.8 loop=True", play.Run("dump Main_WorldMap"));
 			play.Run("tap 693 492", "wait 1");

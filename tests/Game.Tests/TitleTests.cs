@@ -46,9 +46,14 @@ namespace Game.Tests
 			Assert.Single(Shown(d, "title_logo("));
 			Assert.Empty(Shown(d, "title_unit("));
 
-			// The creatures' backdrops come one by one, every half second.
-			int n1 = Shown(play.Run("wait 1", "dump title_unit"), "title_unit(").Length;
-			int n2 = Shown(play.Run("wait 1", "dump title_unit"), "title_unit(").Length;
+			// The creatures' backdrops come one by one, every half second, each with its creature's
+			// sound (the first two 25, the next two 11).
+			d = play.Run("wait 1", "dump");
+			int n1 = Shown(d, "title_unit(").Length;
+			Assert.Contains("clip=\"Audio/ef/25\"", d);
+			d = play.Run("wait 1", "dump");
+			int n2 = Shown(d, "title_unit(").Length;
+			Assert.Contains("clip=\"Audio/ef/11\"", d);
 			Assert.InRange(n1, 1, 3);
 			Assert.InRange(n2 - n1, 1, 3);
 			Assert.Equal(12, Shown(play.Run("wait 5", "dump title_unit"), "title_unit(").Length);
