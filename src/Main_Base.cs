@@ -301,11 +301,11 @@ public class Main_Base : MonoBehaviour {
 	//------------------------
 	public void ProcessTouch_set_touch_web() {
 		// A held button counts as down every frame, so the web path never reports the move state
-		// while pressed.
-		if ( touch_pressed_b || Input.GetMouseButtonDown(0) )
-			multi_touch_n[0] = 1;
-		else if ( Input.GetMouseButtonUp(0) )
+		// while pressed. The release is read first: OnGUI clears touch_pressed_b only after it.
+		if ( Input.GetMouseButtonUp(0) )
 			multi_touch_n[0] = 2;
+		else if ( touch_pressed_b || Input.GetMouseButtonDown(0) )
+			multi_touch_n[0] = 1;
 		else
 			multi_touch_n[0] = 0;
 	}

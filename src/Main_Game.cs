@@ -53,6 +53,7 @@ public class Main_Game : Main_Base {
 	SpriteAni_ef_magicball[] hero_magicball_sp = new SpriteAni_ef_magicball[C_HERO_MAGICBALL_MAX];
 	Rect[]		hero_magicball_damage_r = new Rect[C_HERO_MAGICBALL_MAX];
 	bool[]		hero_magicball_damage_r_enable_oneshot_b  = new bool[C_HERO_MAGICBALL_MAX];
+	bool[]		hero_magicball_damage_hit_b = new bool[C_HERO_MAGICBALL_MAX];
 	float[]		hero_magicball_damage_f = new float[C_HERO_MAGICBALL_MAX];
 	float		hero_magicball_damage_at = 8f;
 	int[][]		c_hero_magicball_distance_cnt_power = new int[][]{
@@ -363,7 +364,7 @@ public class Main_Game : Main_Base {
 				dx_max += (dx_max > 0) ? -dx_ea : dx_ea;
 			} else {
 				dx_max /= 2f;
-				if (dx_max < 1f) {
+				if (Mathf.Abs (dx_max) < 1f) {
 					dx_max = 0f;
 				}
 			}
@@ -602,7 +603,7 @@ public class Main_Game : Main_Base {
 			if (ProcessTouch_SkillCard_IsValid (i, mp)) {
 				ui2_obj [C_UI2_CARD_CLICK_I].active = true;
 				ui2_sp [C_UI2_CARD_CLICK_I].transform.position = ui2_obj [C_UI2_CARD_FRONT_I + i].transform.position;
-				c.SetPosition_z (ui2_sp [C_UI2_CARD_CLICK_I].transform.position, 
+				c.SetPosition_z (ui2_sp [C_UI2_CARD_CLICK_I].transform, 
 					ui2_sp [C_UI2_CARD_CLICK_I].transform.position.z-2);
 				return true;
 			}
@@ -1230,7 +1231,7 @@ public class Main_Game : Main_Base {
 	
 	void HitEffect (SpriteAni_mon sp, int snd_n, float hx, float hy)
 	{
-		Sound_effect_set (c.Sound_Hit (sp));
+		Sound_effect_set (snd_n);
 		Particle_Hit_insert (sp.distance_x + hx, sp.distance_y + hy);
 	}
 	
@@ -1499,6 +1500,8 @@ public class Main_Game : Main_Base {
 			if (cur_mon.IsAT_HitFrame () && Mon_TargetIsAT_Enable_anistate ()) {
 				cur_our = our_sp [cur_mon.at_target_mon_n];
 				Our_AI_vs_mon_attack_by_at_i ();
+				// Back to the unit of this pair for the rest of the pass.
+				cur_our = our_sp [cur_our_i];
 			} else if (cur_mon.IsEndFrame ()) {
 				cur_mon.SetAni_stand ();
 				
@@ -1543,8 +1546,8 @@ public class Main_Game : Main_Base {
 			for(int j=0; j<hero_magicball_cnt; j++)
 			{
 				// Each ball may damage each overlapping ground monster once per damage window. The
-				// one-shot flag is cleared only when it is re-armed in
-				// Our_Hero_update_magicball_fly.
+				// one-shot flag is armed in Our_Hero_update_magicball_fly and cleared after the pass
+				// over all monsters in which the ball hit (Mon_AI_stand_everyframe).
 				if (hero_magicball_damage_f [j] > 0 && hero_magicball_damage_r_enable_oneshot_b [j] && mon_sp[i].IsUnitAttr2_Ground () && c.IsValidRect2Rect (mon_sp[i].hit_r, hero_magicball_damage_r [j])) {
 					attacked_by_user = true;
 					// The ball hits for three times its base attack, minus defence, at a floor set
@@ -1553,7 +1556,7 @@ public class Main_Game : Main_Base {
 					mon_sp [i].hp = c.Decrease (mon_sp [i].hp, damage_f);
 					last_damage = (int)-damage_f;
 					IsInEyeArea_last_valid_check_method = 0;
-					hero_magicball_damage_r_enable_oneshot_b [j] = false;
+					hero_magicball_damage_hit_b [j] = true;
 				}
 			}
 			
@@ -1621,7 +1624,7 @@ public class Main_Game : Main_Base {
 			last_damage = (int)our_sp [i].hp_max;
 			our_sp [i].hp = last_damage;
 		} else {
-			last_damage = (int)c.MinL(skill_damage_at[1] * cur_deltatime, 1);
+			last_damage = (int)c.MinL(skill_damage_at[1], 1);
 			
 			our_sp [i].hp = c.Increase (our_sp [i].hp, last_damage * cur_deltatime, our_sp [i].hp_max);
 		}
@@ -1634,8 +1637,8 @@ public class Main_Game : Main_Base {
 		// Each unit keeps one heal particle slot from the 20-slot ring and reuses it. If the ring
 		// wraps, another unit may take over that slot.
 		if (!our_sp [i].heal_particle_b) {
-			Particle_Heal_insert (dsx, dsy);
 			our_sp [i].heal_particle_i = heal_prefab_i;
+			Particle_Heal_insert (dsx, dsy);
 			our_sp [i].heal_particle_b = true;
 		} else {
 			heal_prefab [our_sp [i].heal_particle_i].active = true;
@@ -1657,8 +1660,8 @@ public class Main_Game : Main_Base {
 		our_sp [i].at = our_sp [i].at_org + skill_damage_at [C_SKILL_3_WIND];
 		
 		if (!our_sp [i].wind_particle_b) {
-			Particle_Wind_insert (dsx, dsy, i);
 			our_sp [i].wind_particle_i = wind_prefab_i;
+			Particle_Wind_insert (dsx, dsy, i);
 			our_sp [i].wind_particle_b = true;
 		} else {
 			wind_prefab [our_sp [i].wind_particle_i].active = true;
@@ -1797,6 +1800,12 @@ public class Main_Game : Main_Base {
 				continue;
 			}
 			Mon_AI_stand_everyframe_ea (i);
+		}
+		for (int j=0; j<hero_magicball_cnt; j++) {
+			if (hero_magicball_damage_hit_b [j]) {
+				hero_magicball_damage_r_enable_oneshot_b [j] = false;
+				hero_magicball_damage_hit_b [j] = false;
+			}
 		}
 	}
 	
@@ -3692,6 +3701,8 @@ public class Main_Game : Main_Base {
 	{
 		int i;
 		
+		// Only a pick made with a number key this frame counts as a shortkey pick.
+		last_skill_typing_shortkey_b = false;
 		if (Web_TransKeytoMouseCommand_skill_Is_num (last_key_ch)) {
 			// Keys 1 to 4 select pan 0 to 3 while it is active, otherwise the matching face-up
 			// card.

@@ -161,7 +161,7 @@ public class Main_WorldMap : Main_Base
    if( c.Abs( dx_max ) > 5.0f ) dx_max += ( dx_max > 0.0f ) ? -dx_ea : dx_ea;
    else {
     dx_max /= 2.0f;
-    if( dx_max < 1.0f ) dx_max = 0.0f;
+    if( c.Abs( dx_max ) < 1.0f ) dx_max = 0.0f;
    }
   }
 
@@ -169,9 +169,7 @@ public class Main_WorldMap : Main_Base
    if( c.Abs( dy_max ) > 5.0f ) dy_max += ( dy_max > 0.0f ) ? -dy_ea : dy_ea;
    else {
     dy_max /= 2.0f;
-    // Only positive values are snapped to zero here. A negative value below -5 keeps shrinking
-    // toward zero by dy_ea, and between -5 and 0 it keeps halving.
-    if( dy_max < 1.0f ) dy_max = 0.0f;
+    if( c.Abs( dy_max ) < 1.0f ) dy_max = 0.0f;
    }
   }
 
@@ -243,8 +241,6 @@ public class Main_WorldMap : Main_Base
    dx_max = 0.0f;
    dx_lastflow_n = 0;
    last_Touch_drag_pos = Input.mousePosition;
-   // -1 makes sure a tap that started as a drag cannot match a castle on release.
-   last_map_pos_dn_n = -1;
    c.BgStop();
   }
 
@@ -649,6 +645,10 @@ public class Main_WorldMap : Main_Base
   if( !ui3_sp[ C_UI3_BOARD_PAN_I ].IsArrived() ) return;
 
   ProcessTouch_up_common_hide();
+
+  // -1 before the press handler runs, so a press matches only the castle it lands on, and a tap
+  // that started as a drag cannot match a castle on release.
+  if( Input.GetMouseButtonDown( 0 ) ) last_map_pos_dn_n = -1;
 
   // Touch phase: 0 and 1 are handled as down and 2 as up.
   switch( multi_touch_n[0] ) {

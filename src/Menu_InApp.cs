@@ -90,7 +90,7 @@ public class Menu_InApp : Menu_Base
 	void Post_active(bool b)
 	{
 		bg_sp.SetZ_Is(b);
-		ui7_sp[C_UI7_ROW_BG_ON_I].SetZ_Is(b);
+		ui7_sp[C_UI7_ROW_BG_ON_I].SetZ_Is_without_active(b);
 		ui7_sp[C_UI7_BUY_I].SetZ_Is(b);
 		ui7_sp[C_UI7_CANCEL_I].SetZ_Is(b);
 		for (int i = 0; i < row_cnt; ++i)

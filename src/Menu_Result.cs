@@ -21,6 +21,7 @@ public class Menu_Result : Menu_Base
 	private const int	C_GM_RESULT_GRADE_COMBO_I = 11;
 	
 	private const int	C_GM_RESULT_BTN_OK = 12;
+	private const int	C_GM_RESULT_MEDAL_TIME_I = 13;
 	
 	GameObject[] menu_obj = new GameObject[C_GAME_MENU_MAX];
 	SpriteAni_UI_result[] menu_sp = new SpriteAni_UI_result[C_GAME_MENU_MAX];
@@ -56,10 +57,10 @@ public class Menu_Result : Menu_Base
 		if(c.new_record_b[c.C_SURVIVAL_I] || c.new_record_b[c.C_TIMEATTACK_I])
 		{
 			Menu_create(C_GM_RESULT_RECORD_I,	8,	(game_pan_v.z - 14));
-            // Two medals fill slots 7 and 8, with states 9 and 10 and depths one unit apart.
+            // Two medals fill slots 7 and 13, with states 9 and 10 and depths one unit apart.
             for (int i = 0; i < 2; i++)
 			{
-				Menu_create(C_GM_RESULT_MEDAL_I + i, 9 + i, (game_pan_v.z - 16) + i);
+				Menu_create((i == 0) ? C_GM_RESULT_MEDAL_I : C_GM_RESULT_MEDAL_TIME_I, 9 + i, (game_pan_v.z - 16) + i);
 			}
 
             if (c.new_record_b[c.C_SURVIVAL_I])

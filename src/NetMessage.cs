@@ -160,12 +160,10 @@ public class NetMessage
 		}
 		
 		command = BitConverter.ToInt16(data, 4);
-		// A negative size read from the wire would pass the length check below and then make Write
-		// throw.
 		size = BitConverter.ToInt16(data, 6);
 		
-		// 패킷 데이터가 설정된 길이보다 모자른 상태.
-		if (size > data.Length - headerSize)
+		// 패킷 데이터가 설정된 길이보다 모자른 상태. A negative size is no packet either.
+		if (size < 0 || size > data.Length - headerSize)
 			return 0;
 		
 		buffer = new MemoryStream();

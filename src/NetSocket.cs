@@ -611,6 +611,9 @@ public class ProcWebContent : Main_Base
 				update_login_b = true;
 				Start_Login();
 			}
+		} else {
+			// A failed download is tried again by Update.
+			load_success_assetbundle_n = -1;
 		}
 	}
 	

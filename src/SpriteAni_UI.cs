@@ -528,9 +528,7 @@ public class SpriteAni_UI : SpriteAni
 			// panel.
 			sec_num.create (transform, "Objects/_num/num_gr_green2", 26, (uint)99999999, -60, 517, -(game_pan_v.z - 4), 5, 2, 140, 74, 0.8f);
 			respawn_obj = (GameObject)Instantiate (Resources.Load ("Objects/_game/game_ui_respawn"), transform.position, transform.rotation);
-			// Sets z from a copy of the position, so the respawn object's own transform may keep
-			// the spawn z.
-			c.SetPosition_z (respawn_obj.transform.position, -(game_pan_v.z - 4));
+			c.SetPosition_z (respawn_obj.transform, -(game_pan_v.z - 4));
 			respawn_obj.AddComponent<SpriteAni_UI_respawn_grow> ();
 			respawn_sp = respawn_obj.GetComponent<SpriteAni_UI_respawn_grow> ();
 			break;

@@ -148,9 +148,9 @@ public class SpriteAni_anteather : SpriteAni_mon
 		switch(ani_state)
 		{
 		case _ani_stop_1:
-			// ani_i == 0 is the first frame of the idle loop, so the sound plays once per cycle
-			// rather than every frame.
-			if(ani_i == 0)
+			// The frame timer is 0 only on the frame the idle loop comes back to its first frame, so
+			// the sound plays once per cycle rather than on every update of that frame.
+			if(ani_i == 0 && ani_time_f == 0.0f)
 			{
 				Sound_effect_set(C_SND_WALK);
 			}

@@ -73,8 +73,9 @@ public class SpriteAni_skill_ef_healling : SpriteAni {
 			scale_f = 1.1f;
 			break;
 		case 5:
+		case 6:
 			scale_f = 1.0f;
-			// A 10 s frame delay holds the effect at full size before advancing to the end frames.
+			// A 10 s frame delay holds the effect at full size through frames 5 and 6.
 			FrameDelayTime=10.0f;
 			break;
 		case 7:

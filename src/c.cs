@@ -1111,11 +1111,6 @@ public class c
 		t.position = new Vector3(t.position.x, t.position.y, z);
 	}
 
-	public static Vector3 SetPosition_z(Vector3 v, float z)
-	{
-		return new Vector3(v.x, v.y, z);
-	}
-
 	public static void SetPosition_yz(Transform t, float y, float z)
 	{
 		t.position = new Vector3(t.position.x, y, z);

@@ -167,6 +167,8 @@ public class move_scrollmap : MonoBehaviour
 	public void Update_state(){
 
 		int clv=0,clv_last_n=0;
+		// The flags bob with time, once a frame whatever the number of castles.
+		enable_build_dy_f += Time.deltaTime;
 		
 		for (int i = 0; i < C_POINT_MAX; ++i) {
 			clv = c.castle_build_level_n[i];
@@ -192,7 +194,6 @@ public class move_scrollmap : MonoBehaviour
 			ui3_castle_sp[i].ResetToXY (x, y);
 
 			//-----ui3_flag_enable_build_obj
-			enable_build_dy_f += Time.deltaTime;
 			ui3_flag_enable_build_sp[i].ResetToXY (x+24, y+40+enable_build_dy_f % 4);
 			
 			//-----ui3_flag_downgraded_obj

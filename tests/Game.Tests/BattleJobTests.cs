@@ -75,6 +75,20 @@ namespace Game.Tests
 				play.Run("wait 0.03");
 			}
 			Assert.InRange(c.cur_skill_mana, mana / 2, mana / 2 + 1);
+
+			// The water card: the hero in its area heals at the skill's 20 a second, and the water
+			// shows for its whole life.
+			c.cur_skill_mana = c.max_skill_mana;
+			play.Run("tap 330 323", "wait 0.3");
+			TypeSentence(play, game);
+			play.Run("tap 433 261", "wait 0.5");
+			SpriteAni_mon hero = Play.Field<SpriteAni_mon[]>(game, "our_sp")[0];
+			hero.hp = hero.hp_max - 100;
+			play.Run("wait 1");
+			Assert.InRange(hero.hp, hero.hp_max - 100 + 20, hero.hp_max - 100 + 22);
+			play.Run("wait 12");
+			Assert.True(c.skill_check_hit_r_b[1]);
+			Assert.True(GameObject.Find("skill_ef_healing(Clone)").transform.localScale.x > 0);
 		}
 
 		[Fact]
@@ -111,6 +125,8 @@ namespace Game.Tests
 			Play play = new Play(Prefs(120, 0));
 			play.Run(Play.map_to_battle);
 			Main_Game game = Play.Game();
+			// The hero held back by the left arrow does not fight.
+			play.Run("down 99 138");
 			for (int i = 0; i < 60 && Play.Field<int>(game, "game_state") != 3; i++)
 				play.Run("wait 5");
 			Assert.Equal(0f, c.Our_HP);
@@ -167,6 +183,20 @@ namespace Game.Tests
 			Assert.DoesNotContain(mon_sp, m => m != null && m.hp < m.hp_max);
 			play.Run("tap 480 348", "wait 1");
 			Assert.Contains(mon_sp, m => m != null && m.hp < m.hp_max);
+
+			// A ball whose burst covers two monsters hurts each of them.
+			bool[] armed = Play.Field<bool[]>(game, "hero_magicball_damage_r_enable_oneshot_b");
+			Rect[] damage_r = Play.Field<Rect[]>(game, "hero_magicball_damage_r");
+			SpriteAni_mon[] covered = new SpriteAni_mon[0];
+			for (int f = 0; f < 30 * 200 && covered.Length < 2; f++) {
+				play.Run("wait 0.0334");
+				covered = System.Array.FindAll(mon_sp, m => armed[0] && m != null && m.IsAT_Enable_anistate() && m.IsUnitAttr2_Ground() && c.IsValidRect2Rect(m.hit_r, damage_r[0]));
+			}
+			Assert.Equal(2, covered.Length);
+			float[] hp = System.Array.ConvertAll(covered, m => m.hp);
+			play.Run("wait 0.0334");
+			for (int i = 0; i < covered.Length; i++)
+				Assert.True(covered[i].hp < hp[i]);
 		}
 
 		[Fact]

@@ -57,6 +57,13 @@ namespace Game.Tests
 			d = play.Run(C_CLOSE, "wait 0.5", "dump SpriteAni_UI_map");
 			Assert.False(Shown(d, "SpriteAni_UI_map", 5));
 
+			// The web build's mouse: the release is seen, so the same press opens the guide.
+			Play.Map().IsWeb = true;
+			play.Run(open_castle_0);
+			Assert.True(Shown(play.Run("dump SpriteAni_UI_map"), "SpriteAni_UI_map", 5));
+			play.Run(C_CLOSE, "wait 0.5");
+			Play.Map().IsWeb = false;
+
 			// A drag to the left scrolls the map to the right.
 			play.Run("down 700 300", "move 600 300", "move 500 300", "up 500 300", "wait 1");
 			Assert.True(c.bg_distance_x > c.bg_start_x + 100);
