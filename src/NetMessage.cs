@@ -162,7 +162,8 @@ public class NetMessage
 		command = BitConverter.ToInt16(data, 4);
 		size = BitConverter.ToInt16(data, 6);
 		
-		// 패킷 데이터가 설정된 길이보다 모자른 상태. A negative size is no packet either.
+		// 패킷 데이터가 설정된 길이보다 모자른 상태.
+		// A negative size is no packet either.
 		if (size < 0 || size > data.Length - headerSize)
 			return 0;
 		
