@@ -104,18 +104,18 @@ public class SpriteAni_skill_ef_fire : SpriteAni {
 		// at_i_b makes the hit flag true for only one frame, the first time the attack frame is
 		// reached; every other frame clears it.
 		if (ani_at_i==ani_i && !at_i_b) {
-			c.skill_check_hit_r_b[ 0 ] = true;
+			c.skill_check_hit_r_b[ C_SKILL_1_FIRE ] = true;
 			at_i_b = true;
 		}
 		else {
-			c.skill_check_hit_r_b[ 0 ] = false;
+			c.skill_check_hit_r_b[ C_SKILL_1_FIRE ] = false;
 		}
 		
 		//Hit attack range
-		if (c.skill_check_hit_r_b[ 0 ]) {
+		if (c.skill_check_hit_r_b[ C_SKILL_1_FIRE ]) {
 			// The published hit rect is the sprite's rect raised by 50 units.
-			c.skill_check_hit_r[ 0 ] = c.RectCopy(c.skill_check_hit_r[ 0 ], hit_r);
-			c.skill_check_hit_r[ 0 ].y -= 50;
+			c.skill_check_hit_r[ C_SKILL_1_FIRE ] = c.RectCopy(c.skill_check_hit_r[ C_SKILL_1_FIRE ], hit_r);
+			c.skill_check_hit_r[ C_SKILL_1_FIRE ].y -= 50;
 		}
 
 

@@ -80,7 +80,7 @@ public class SpriteAni_skill_ef_healling : SpriteAni {
 			break;
 		case 7:
 			// The flag is cleared before destroying so slot 1 no longer reports a hit area.
-			c.skill_check_hit_r_b[1] = false;
+			c.skill_check_hit_r_b[C_SKILL_2_WATER] = false;
 			Destroy(particle_obj.gameObject);
 			
 			Destroy(gameObject);
@@ -90,13 +90,13 @@ public class SpriteAni_skill_ef_healling : SpriteAni {
 		SpriteScale_x = scale_f;
 		SpriteScale_y = scale_f;
 		
-		c.skill_check_hit_r_b[1] = true;
+		c.skill_check_hit_r_b[C_SKILL_2_WATER] = true;
 		// Hit area is the sprite rect raised by 50 and widened 100 units on each side (x-100,
 		// width+200).
-		c.skill_check_hit_r[1] = c.RectCopy(c.skill_check_hit_r[1], hit_r);
-		c.skill_check_hit_r[1].y -= 50;
-		c.skill_check_hit_r[1].x -= 100;
-		c.skill_check_hit_r[1].width += 200;
+		c.skill_check_hit_r[C_SKILL_2_WATER] = c.RectCopy(c.skill_check_hit_r[C_SKILL_2_WATER], hit_r);
+		c.skill_check_hit_r[C_SKILL_2_WATER].y -= 50;
+		c.skill_check_hit_r[C_SKILL_2_WATER].x -= 100;
+		c.skill_check_hit_r[C_SKILL_2_WATER].width += 200;
 		
 		c.SP_Update(this);
 		

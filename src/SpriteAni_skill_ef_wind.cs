@@ -70,7 +70,7 @@ public class SpriteAni_skill_ef_wind : SpriteAni {
 			break;
 		case 6:
 			// Cleared first so slot 2 stops reporting a hit area once the object is gone.
-			c.skill_check_hit_r_b[2] = false;
+			c.skill_check_hit_r_b[C_SKILL_3_WIND] = false;
 			
 			Destroy(gameObject);
 			return;
@@ -81,11 +81,11 @@ public class SpriteAni_skill_ef_wind : SpriteAni {
 		
 		c.SP_Update(this);
 		
-		c.skill_check_hit_r_b[2] = true;
+		c.skill_check_hit_r_b[C_SKILL_3_WIND] = true;
 		// Same widening as the water effect: 50 up, 100 units extra on each side.
-		c.skill_check_hit_r[2] = c.RectCopy(c.skill_check_hit_r[2], hit_r);
-		c.skill_check_hit_r[2].y -= 50;
-		c.skill_check_hit_r[2].x -= 100;
-		c.skill_check_hit_r[2].width += 200;
+		c.skill_check_hit_r[C_SKILL_3_WIND] = c.RectCopy(c.skill_check_hit_r[C_SKILL_3_WIND], hit_r);
+		c.skill_check_hit_r[C_SKILL_3_WIND].y -= 50;
+		c.skill_check_hit_r[C_SKILL_3_WIND].x -= 100;
+		c.skill_check_hit_r[C_SKILL_3_WIND].width += 200;
 	}
 }
