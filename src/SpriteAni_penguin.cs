@@ -5,9 +5,7 @@ using UnityEngine;
 public class SpriteAni_penguin : SpriteAni_mon
 {
 	/// <summary>
-	/// These values are used both as sound ids and as frame numbers in ani_no. 56 ends sequence 3,
-	/// and 57 and 58 start sequence 4, so changing a constant also changes which frames those
-	/// sequences show.
+	/// Sound ids of the attack and of the two footsteps.
 	/// </summary>
 	const int C_SND_ADD_AT	=	56;
 	const int C_SND_WALK_1 	=	57;
@@ -56,9 +54,9 @@ public class SpriteAni_penguin : SpriteAni_mon
 
 			new int[] {25,26, }	 ,	//  2	攻撃モーションに遷移
 
-			new int[] {27,28,29,30,31,32,33,34,35,36,37,38,39,40,41,42,43,44,45,46,47,48,49,50,51,52,53,54,55,C_SND_ADD_AT, }	 ,	// 3 	変身
+			new int[] {27,28,29,30,31,32,33,34,35,36,37,38,39,40,41,42,43,44,45,46,47,48,49,50,51,52,53,54,55,56, }	 ,	// 3 	変身
 
-			new int[] {C_SND_WALK_1,C_SND_WALK_2,59,60,61,62,63,64,65,66,67,68,69,70,71,0, }	 ,	//  4	戻る
+			new int[] {57,58,59,60,61,62,63,64,65,66,67,68,69,70,71,0, }	 ,	//  4	戻る
 			
 			
 
