@@ -3,8 +3,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Battle jobs 4-7 (issue 6): hero skills, result, pause, tutorial.
-	public class BattleJobTests
+	// Hero skills, the result, the pause menu and the tutorial in battle.
+	public class BattleMenuTests
 	{
 		// A save past the first battle (castle 0 won and built to level 2), by the game's own save.
 		static string Prefs(uint hero_exp, int unit_lv)

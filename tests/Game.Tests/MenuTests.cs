@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The world map's pause menu, options and skill/unit board (issue 4, jobs 4 to 6).
+	/// The world map's pause menu, options and skill/unit board.
 	/// Map states as Main_WorldMap numbers them: 0 map, 1 pause, 2 options, 3 title, 4 popup, 7 board.
 	/// </summary>
 	public class MenuTests
