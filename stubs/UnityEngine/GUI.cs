@@ -39,7 +39,7 @@ namespace UnityEngine
 		internal static List<string> drawn = new List<string>();
 		internal static List<string> last_drawn = new List<string>();
 
-		public static GUISkin skin { get { return default_skin; } set { default_skin = value ?? new GUISkin(); } }
+		public static GUISkin skin { get { return default_skin; } }
 
 		static bool Repaint { get { return Event.cur != null && Event.cur.type == EventType.Repaint; } }
 

@@ -12,8 +12,6 @@ namespace UnityEngine
 		internal bool isPrefab;
 		Transform _transform;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name) : this(name, false) { }
 
 		internal GameObject(string name, bool prefab)

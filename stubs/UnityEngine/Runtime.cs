@@ -65,7 +65,6 @@ namespace UnityEngine
 		}
 
 		public static int Range(int min, int max) { return max <= min ? min : R.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)R.NextDouble() * (max - min); }
 	}
 
 	// Kept in a plain text file at Engine.PrefsPath, one "key<TAB>type<TAB>value" line each.
