@@ -450,11 +450,11 @@ public class Main_Game : Main_Base {
 	void ProcessTouch_Arrow_camera (int df)
 	{
 		float our_hero_dsx = our_sp [0].distance_to_x;
-		bool die_b = Our_Hero_Isin_Screen ();
+		bool in_screen_b = Our_Hero_Isin_Screen ();
 
 		// When the hero is off screen, the camera jumps so the hero sits 300 units from the left
 		// edge.
-		if (!die_b) {
+		if (!in_screen_b) {
 			c.bg_distance_to_x = our_hero_dsx - (480f - 180f);
 		}
 		
@@ -1246,10 +1246,10 @@ public class Main_Game : Main_Base {
 	
 	bool Our_AI_vs_walk_stand_hero_IsEye ()
 	{
-		float mon_distance_x_power = cur_mon.distance_x;
+		float mon_dsx = cur_mon.distance_x;
 		// A ground monster is in magic-ball range when it is 250 to 480 units ahead of the hero.
 		// Closer ones are left to melee.
-		if (cur_mon.IsUnitAttr2_Ground () && mon_distance_x_power >= cur_our.distance_x + hero_magicball_eye_range_dsx_min && mon_distance_x_power <= cur_our.distance_x + hero_magicball_eye_range_dsx) {
+		if (cur_mon.IsUnitAttr2_Ground () && mon_dsx >= cur_our.distance_x + hero_magicball_eye_range_dsx_min && mon_dsx <= cur_our.distance_x + hero_magicball_eye_range_dsx) {
 			return true;
 		} else {
 			return false;
@@ -2423,11 +2423,11 @@ public class Main_Game : Main_Base {
 		}
 		
 
-		float txtball_half_x = ui_ballon_txt_obj [0].transform.localScale.x;
+		float txtball_width_x = ui_ballon_txt_obj [0].transform.localScale.x;
 		
 		// Letters are centred on the text box. 5 letters at width 40 start 80 to the left of
 		// centre.
-		ui_ballon_txt_p.x = ui_sp[C_UI_TXTBOX_I]._trans.position.x - (n - 1) * word_width[pxi] / 2 + (txtball_half_x / 2);
+		ui_ballon_txt_p.x = ui_sp[C_UI_TXTBOX_I]._trans.position.x - (n - 1) * word_width[pxi] / 2 + (txtball_width_x / 2);
 		ui_ballon_txt_p.y = ui_sp [C_UI_TXTBOX_I]._trans.position.y + 13 + 13;
 		
 		for (int i=0; i<n; i++) {
@@ -2436,7 +2436,7 @@ public class Main_Game : Main_Base {
 			k = word_s [i] - 'a';
 			// Letters before last_key_ch_i are drawn in the typed style.
 			ui_ballon_txt_sp[i].Update_by_user(i < last_key_ch_i ? 1 : 0, k, scale_f[pxi]);
-			c.SetPosition (ui_ballon_txt_obj [i].transform, ui_ballon_txt_p.x + (word_width[pxi] * i) - (txtball_half_x / 2), ui_ballon_txt_p.y, game_pan_v.z - 4);
+			c.SetPosition (ui_ballon_txt_obj [i].transform, ui_ballon_txt_p.x + (word_width[pxi] * i) - (txtball_width_x / 2), ui_ballon_txt_p.y, game_pan_v.z - 4);
 		}
 		
 		c.SetPosition (ui_ballon_txt_kor_obj.transform, ui_sp [C_UI_TXTBOX_I]._trans.position.x, ui_sp [C_UI_TXTBOX_I]._trans.position.y - 24, game_pan_v.z - 4);
@@ -3203,9 +3203,9 @@ public class Main_Game : Main_Base {
 			// The finished pan is refilled with the word C_SKILL_N - 1 ahead. With 4 pans, after
 			// word 0 the pan gets word 4, if that many words remain. Otherwise it is hidden.
 			if (word_skill.word_cnt - last_key_ch_i >= C_SKILL_N) {
-				int guage_n = last_key_ch_i + C_SKILL_N - 1;
-				pan_skill_txt_tm [i].text = word_skill.GetWord_last_eng (guage_n);
-				word_skill.word_que [i] = word_skill.word_que [guage_n];
+				int next_word_i = last_key_ch_i + C_SKILL_N - 1;
+				pan_skill_txt_tm [i].text = word_skill.GetWord_last_eng (next_word_i);
+				word_skill.word_que [i] = word_skill.word_que [next_word_i];
 			} else {
 				Skill_pan_active (i, false);
 			}
