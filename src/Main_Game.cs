@@ -1386,14 +1386,14 @@ public class Main_Game : Main_Base {
 	
 	void Our_AI_vs_mon_attack_by_at_i_farway ()
 	{		
-		int i = 1;
+		int bullet_cnt = 1;
 		// Types 10 and 11 fire a volley of 10 bullets per attack. Each one takes a free slot out
 		// of the 40 and is silently dropped when none is left.
 		if(cur_mon.type_n==10 || cur_mon.type_n==11)
 		{
-			i = 10;
+			bullet_cnt = 10;
 		}
-		for (int j=0; j<i; j++) 
+		for (int j=0; j<bullet_cnt; j++) 
 		{
 			Bullets_create (cur_mon, cur_our);
 		}
@@ -2816,9 +2816,9 @@ public class Main_Game : Main_Base {
 			}
 		}
 		
-		int szç = 16;
+		int font_scale_n = 16;
 		for (int i=0; i<C_SKILL_TXT_MAX; i++) {
-			skill_txt_eng_tm [i].transform.localScale = c.SetVector3_xy (skill_txt_eng_tm [i].transform.localScale, szç, szç);
+			skill_txt_eng_tm [i].transform.localScale = c.SetVector3_xy (skill_txt_eng_tm [i].transform.localScale, font_scale_n, font_scale_n);
 		}
 	}
 	
@@ -2843,9 +2843,9 @@ public class Main_Game : Main_Base {
 			}
 		}
 		
-		int szç = 16;
+		int font_scale_n = 16;
 		for (int i=0; i<C_SKILL_TXT_MAX; i++) {
-			skill_txt_kor_tm [i].transform.localScale = c.SetVector3_xy (skill_txt_kor_tm [i].transform.localScale, szç, szç);
+			skill_txt_kor_tm [i].transform.localScale = c.SetVector3_xy (skill_txt_kor_tm [i].transform.localScale, font_scale_n, font_scale_n);
 		}
 	}
 
@@ -3905,14 +3905,14 @@ public class Main_Game : Main_Base {
 	{
 		tutorial_menu.UI_Update ();
 
-		int temp;
+		int pan_i;
 		switch(tutorial_menu.scene_i)
 		{
 		case 2:
-			temp = WordPan_CheckPoint_i(word_s[last_key_ch_i]);
+			pan_i = WordPan_CheckPoint_i(word_s[last_key_ch_i]);
 			// The tutorial cursor points at the pan of the next letter, given relative to screen
 			// centre 480.
-			if(temp>=0) tutorial_menu.set_spllec_cursor(WordPan_reposition_get_dinstace_x(temp)-480);
+			if(pan_i>=0) tutorial_menu.set_spllec_cursor(WordPan_reposition_get_dinstace_x(pan_i)-480);
 		break;
 		case 4:
 			c.BgScroll_ResetPos_at_our();
@@ -3920,8 +3920,8 @@ public class Main_Game : Main_Base {
 			our_sp[0].ResetToX(c.our_distance_x_min);
 		break;
 		case 5:
-			temp = last_key_ch_i;
-			if(temp>=0) tutorial_menu.set_spllec_cursor(Skill_effect_dsx(temp)-480);
+			pan_i = last_key_ch_i;
+			if(pan_i>=0) tutorial_menu.set_spllec_cursor(Skill_effect_dsx(pan_i)-480);
 		break;
 		case 8:
 			if(tutorial_menu.Scene_Islast())
