@@ -822,8 +822,8 @@ public class Main_Game : Main_Base {
 			Our_Hero_die_reset ();
 			// Indices 5 and 6 are the left and right arrow buttons. They stay hidden until
 			// Our_Hero_wake_up shows them again.
-			ui_obj [5].active = false;
-			ui_obj [6].active = false;
+			ui_obj [C_UI_ARROW_LEFT_I].active = false;
+			ui_obj [C_UI_ARROW_RIGHT_I].active = false;
 			hero_was_died_b = true;
 		}
 		Sound_effect_set (c.Sound_Die(our_sp [n]));
@@ -1563,7 +1563,7 @@ public class Main_Game : Main_Base {
 			if(c.skill_check_hit_r_b[C_SKILL_1_FIRE] && c.IsValidRect2Rect (mon_sp[i].hit_r, c.skill_check_hit_r[C_SKILL_1_FIRE]))
 			{
 					attacked_by_user = true;
-					damage_f = c.MinL(skill_damage_at[0] - mon_sp [i].df, 1);
+					damage_f = c.MinL(skill_damage_at[C_SKILL_1_FIRE] - mon_sp [i].df, 1);
 					mon_sp [i].hp = c.Decrease (mon_sp [i].hp, damage_f);
 					last_damage = (int)-damage_f;
 			}
@@ -1573,7 +1573,7 @@ public class Main_Game : Main_Base {
 				if (c.IsValidRect2Rect (mon_sp[i].hit_r, c.skill_check_hit_r[C_SKILL_4_EARTH])) 
 				{
 					attacked_by_user = true;
-					damage_f = c.MinL(skill_damage_at[3] - mon_sp [i].df, 1);
+					damage_f = c.MinL(skill_damage_at[C_SKILL_4_EARTH] - mon_sp [i].df, 1);
 					// Earthquake damage is scaled by frame time, so skill_damage_at is a
 					// per-second rate while the area lasts. A monster inside it moves at a third
 					// of its base speed.
@@ -1624,7 +1624,7 @@ public class Main_Game : Main_Base {
 			last_damage = (int)our_sp [i].hp_max;
 			our_sp [i].hp = last_damage;
 		} else {
-			last_damage = (int)c.MinL(skill_damage_at[1], 1);
+			last_damage = (int)c.MinL(skill_damage_at[C_SKILL_2_WATER], 1);
 			
 			our_sp [i].hp = c.Increase (our_sp [i].hp, last_damage * cur_deltatime, our_sp [i].hp_max);
 		}
@@ -2047,8 +2047,8 @@ public class Main_Game : Main_Base {
 
 	void Our_Hero_wake_up ()
 	{
-		ui_obj [5].active = true;
-		ui_obj [6].active = true;
+		ui_obj [C_UI_ARROW_LEFT_I].active = true;
+		ui_obj [C_UI_ARROW_RIGHT_I].active = true;
 		ui_obj [C_UI_MAGICBOX_I].active = true;
 		Our_Hero_insert ();
 		hero_book_obj.active = true;		
@@ -3244,8 +3244,8 @@ public class Main_Game : Main_Base {
 		ui_grade_sp [C_UI_GRADE_MISS_I + n].ani_i = 0;
 
 		if (n == 2 || n == 3) {
-			ui_grade_sp [4].ani_i = 0;
-			ui_grade_obj [4].active = true;
+			ui_grade_sp [C_UI_GRADE_AWESOME_GOOD_EF_I].ani_i = 0;
+			ui_grade_obj [C_UI_GRADE_AWESOME_GOOD_EF_I].active = true;
 		}
 
 		// The round stays "typing" until the grade animation ends in UI_update, which then clears
@@ -4147,12 +4147,12 @@ public class Main_Game : Main_Base {
 	{
 		Popup_Set_Noitce_ServerDisconnected_m ();
 		// State 5 shows the popup, whose buttons are read in Update_popup_menu.
-		game_state_r = 5;
+		game_state_r = GAME_STATE_POPUP;
 	}
 	public void Popup_Set_Notice_giveup ()
 	{
 		Popup_Set_Notice_giveup_m ();
-		game_state_r = 5;
+		game_state_r = GAME_STATE_POPUP;
 	}
 
 	//=================
