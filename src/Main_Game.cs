@@ -2483,8 +2483,8 @@ public class Main_Game : Main_Base {
 		
 		// Creator buttons take ui slots 8–13, their shadows 14–19, and the idle frames 28–33. Each
 		// is created with its own sprite state.
-		for (int i=0; i<6; i++) {
-			UI_create (28 + i, i + 28);
+		for (int i=0; i<c.C_CP_LIST_MAX; i++) {
+			UI_create (C_UI_OUR_CREATOR_BTN_STAY_1_I + i, i + 28);
 			UI_create (C_UI_OUR_CREATOR_BTN_1_I + i, i + C_UI_OUR_CREATOR_BTN_1_I + 2);
 			UI_create (C_UI_OUR_CREATOR_BTN_SHADOW_1_I + i, i + C_UI_OUR_CREATOR_BTN_SHADOW_1_I + 2);
 		}
@@ -2501,7 +2501,7 @@ public class Main_Game : Main_Base {
 
 		ui_num_cp_p.x = 550f;
 		ui_num_cp_p.y = -256f;
-		for (int i=0; i<3; i++) {
+		for (int i=0; i<C_CP_NUM_MAX; i++) {
 			ui_num_cp [i] = (GameObject)UnityEngine.Object.Instantiate (Resources.Load ("Objects/_game/pan_num"), transform.position, transform.rotation);
 			ui_num_cp [i].AddComponent <SpriteAni_Pan_num> ();
 			
@@ -2528,11 +2528,11 @@ public class Main_Game : Main_Base {
 		for (int i=0; i<C_UI_GRADE_OBJ_MAX; i++) {
 			ui_grade_obj [i].active = false;
 		}
-		for (int i=0; i<6; i++) {
+		for (int i=0; i<c.C_CP_LIST_MAX; i++) {
 			ui_obj [C_UI_OUR_CREATOR_BTN_1_I + i].active = false;
 			// Only the idle frames of unlocked creator slots are shown. The buttons themselves are
 			// turned on by UI_update when affordable.
-			ui_obj [28 + i].active = (i < user_unit_creater_cnt) ? true : false;
+			ui_obj [C_UI_OUR_CREATOR_BTN_STAY_1_I + i].active = (i < user_unit_creater_cnt) ? true : false;
 			
 		}
 		
@@ -3386,11 +3386,11 @@ public class Main_Game : Main_Base {
 		pan_word_cnt = n;
 		// At most 8 letter pans show at once. Later letters are fed into emptied pans by
 		// WordPan_set_add.
-		pan_word_display_cnt = (n > 8) ? 8 : n;
+		pan_word_display_cnt = (n > C_PAN_OBJ_MAX) ? C_PAN_OBJ_MAX : n;
 		
 		// For a 10-letter word this is 2 letters still to add. It is negative for short words,
 		// which WordPan_set_add treats as none.
-		pan_left_cnt = pan_word_cnt - 8;
+		pan_left_cnt = pan_word_cnt - C_PAN_OBJ_MAX;
 		WordPan_disables_all();	
 		WordPan_reposition ();
 		
