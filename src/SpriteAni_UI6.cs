@@ -386,7 +386,7 @@ public class SpriteAni_UI6 : SpriteAni {
         _spriteMaterial = gameObject.renderer.material;
         _trans = transform;
 
-        int dummy_i = 0;
+        int bojung_y_i = 0;
 
         // Each case places this sprite relative to an anchor; the offsets are tuned to the layout.
         switch(ani_state) {
@@ -431,15 +431,15 @@ public class SpriteAni_UI6 : SpriteAni {
             case 5:
             case 6: {
                 // mode shifts these rows down by 20 when it is not 0.
-                dummy_i = mode == 0 ? 0 : -20;
-                ResetToXY(popup_pause_p.x+(ani_state == 6 ? 2:0), popup_pause_p.y-25-gaming_menu_height + dummy_i);
+                bojung_y_i = mode == 0 ? 0 : -20;
+                ResetToXY(popup_pause_p.x+(ani_state == 6 ? 2:0), popup_pause_p.y-25-gaming_menu_height + bojung_y_i);
             }
             break;
 
             case 7:
             case 8: {
-                dummy_i = mode == 0 ? 0 : -35;
-                ResetToXY(popup_pause_p.x, popup_pause_p.y-25-gaming_menu_height*2 + dummy_i);
+                bojung_y_i = mode == 0 ? 0 : -35;
+                ResetToXY(popup_pause_p.x, popup_pause_p.y-25-gaming_menu_height*2 + bojung_y_i);
             }
             break;
 
@@ -451,8 +451,8 @@ public class SpriteAni_UI6 : SpriteAni {
 
             case 14:
             case 15: {
-                dummy_i = 30;
-                ResetToXY(popup_pause_p.x, popup_pause_p.y-25-gaming_menu_height*4+dummy_i);
+                bojung_y_i = 30;
+                ResetToXY(popup_pause_p.x, popup_pause_p.y-25-gaming_menu_height*4+bojung_y_i);
             }
             break;
 

@@ -129,7 +129,7 @@ public class SpriteAni_UI7 : SpriteAni {
     }
 
     void Start () {
-        int dummy_i = 0;
+        int x_i = 0;
         
         switch(ani_state) {
             case 0: {
@@ -155,12 +155,12 @@ public class SpriteAni_UI7 : SpriteAni {
             case 4: {
                 // Gold sits at the row anchor; the two dollar counters sit 140 and 184 to its
                 // right.
-                dummy_i = num_pos[num_pos_i][0];
-                int dummy2_i = num_pos[num_pos_i][1];
+                x_i = num_pos[num_pos_i][0];
+                int y_i = num_pos[num_pos_i][1];
 
-                gold_v         = new Vector3(dummy_i, dummy2_i, c.bg_pausepan_z-16);
-                us_dollar_1_v  = new Vector3(dummy_i+140, dummy2_i, c.bg_pausepan_z-16);
-                us_dollar_2_v  = new Vector3(dummy_i+184, dummy2_i, c.bg_pausepan_z-16);
+                gold_v         = new Vector3(x_i, y_i, c.bg_pausepan_z-16);
+                us_dollar_1_v  = new Vector3(x_i+140, y_i, c.bg_pausepan_z-16);
+                us_dollar_2_v  = new Vector3(x_i+184, y_i, c.bg_pausepan_z-16);
 
                 gold_num       = Score_create(gold_num,      gold_v.x,gold_v.y,gold_v.z);
                 us_dollar_1_num= Score_create(us_dollar_1_num,us_dollar_1_v.x,us_dollar_1_v.y,us_dollar_1_v.z);

@@ -80,8 +80,8 @@ public class SpriteAni_UI_Popup_general2 : SpriteAni {
                 increase_aniSW = false;
 
                 // Text spawned 2 units deeper on z than the window.
-                Vector3 dummy_v = c.SetVector3_z(transform.position, transform.position.z + 2.0f);
-                txt_obj = Instantiate(Resources.Load ("Objects/_menu/menu_ui6_txt"), dummy_v, transform.rotation) as GameObject;
+                Vector3 txt_v = c.SetVector3_z(transform.position, transform.position.z + 2.0f);
+                txt_obj = Instantiate(Resources.Load ("Objects/_menu/menu_ui6_txt"), txt_v, transform.rotation) as GameObject;
                 // The text component is added here, after the prefab is made, and then fetched.
                 txt_obj.AddComponent<SpriteAni_UI_Popup_general2_txt>();
                 txt_sp = txt_obj.GetComponent<SpriteAni_UI_Popup_general2_txt>();
