@@ -261,16 +261,16 @@ public class Menu_SkillUnit : Menu_Base
 		// while skill values are computed at the current level and at level + 1.
 		if ( unit_b )	// 음이 유닛 모드.
 		{
-			int		unit_icon_i = c.res_i[c.last_unit_icon_i] ;
-			ui5_sp[0].unit_hp_num_n 	= (uint) c.Our_Hp_next_by_restype( unit_icon_i ) ;
-			ui5_sp[0].unit_ap_num_n 	= (uint) c.Our_At_next_by_restype( unit_icon_i ) ;
-			ui5_sp[0].unit_dp_num_n 	= (uint) c.Our_Df_next_by_restype( unit_icon_i ) ;
+			int		res_i = c.res_i[c.last_unit_icon_i] ;
+			ui5_sp[0].unit_hp_num_n 	= (uint) c.Our_Hp_next_by_restype( res_i ) ;
+			ui5_sp[0].unit_ap_num_n 	= (uint) c.Our_At_next_by_restype( res_i ) ;
+			ui5_sp[0].unit_dp_num_n 	= (uint) c.Our_Df_next_by_restype( res_i ) ;
 		}
 		else
 		{
-			int		skill_i = c.hero_skill_level[c.last_skill_icon_i] ;
-			ui5_sp[0].skill_cur_val_num_n		= c.Hero_Skill_display_value( c.last_skill_icon_i , skill_i ) ;
-			ui5_sp[0].skill_next_val_num_n		= c.Hero_Skill_display_value( c.last_skill_icon_i , skill_i + 1 ) ;
+			int		skill_lv_i = c.hero_skill_level[c.last_skill_icon_i] ;
+			ui5_sp[0].skill_cur_val_num_n		= c.Hero_Skill_display_value( c.last_skill_icon_i , skill_lv_i ) ;
+			ui5_sp[0].skill_next_val_num_n		= c.Hero_Skill_display_value( c.last_skill_icon_i , skill_lv_i + 1 ) ;
 		}
 	}
 	//	----------------------	---------	-------	---------	---------	---------	----------
