@@ -89,9 +89,7 @@ public class Menu_SkillUnit : Menu_Base
 	UnityEngine.GameObject[]		ui5_obj = new UnityEngine.GameObject[C_UI5_OBJ_MAX] ;
 	SpriteAni_UI_skillunit[]	ui5_sp = new SpriteAni_UI_skillunit[C_UI5_OBJ_MAX] ;
     /// <summary>
-    /// Third argument is the z depth. Several calls pass other index constants here as plain
-    /// numbers (e.g. C_UI5_CONFIRM_BG_I as z 24), so renumbering an index constant also moves depth
-    /// or animation state.
+    /// Third argument is the z depth.
     /// </summary>
     void UI5_create( int i, int ui_state_n, int z )
     {
@@ -142,11 +140,11 @@ public class Menu_SkillUnit : Menu_Base
 		postskill_bg_obj.transform.position = c.SetVector3_z( postskill_bg_obj.transform.position , 20f ) ;
 		postskill_bg_sp = postskill_bg_obj.GetComponent<SpriteAni_UI_skillunit_bg>() ;
 	//
-		UI5_create( C_UI5_ICON_UNIT_SELECTED_I, 8, C_UI5_CONFIRM_BG_I ) ;
+		UI5_create( C_UI5_ICON_UNIT_SELECTED_I, 8, 24 ) ;
 		ui5_sp[C_UI5_ICON_UNIT_SELECTED_I].icon_i		= 0 ;
-		UI5_create( C_UI5_POPUP_TXT_ACTIVE_I, 12, C_UI5_POPUP_UNIT_BG_I ) ;
-		UI5_create( C_UI5_POPUP_SKILL_TXT_BG_I, C_UI5_CONFIRM_BG_I, C_UI5_CONFIRM_ON_I ) ;
-		UI5_create( 0, 0, C_UI5_CONFIRM_BG_I ) ;
+		UI5_create( C_UI5_POPUP_TXT_ACTIVE_I, 12, 28 ) ;
+		UI5_create( C_UI5_POPUP_SKILL_TXT_BG_I, 24, 27 ) ;
+		UI5_create( 0, 0, 24 ) ;
 		ui5_sp[0].hide_b				= true ;
 		int		icon_lv_i ;		// 음이 직접 계산해 본다.
 		// The hero level is computed once into icon_lv_i, which the loops below then reuse as a
@@ -166,10 +164,10 @@ public class Menu_SkillUnit : Menu_Base
 			UI5_create( C_UI5_ICON_MASTER_I + i, 1, 22 ) ;
 			ui5_sp[C_UI5_ICON_MASTER_I + i].icon_i	= i ;
 			// 음이 유닛 아이콘 6 개 생성. i == icon_p
-			UI5_create( C_UI5_ICON_UNIT_I + i, 2 + i, C_UI5_CANCEL_ON_I ) ;
+			UI5_create( C_UI5_ICON_UNIT_I + i, 2 + i, 26 ) ;
 			ui5_sp[C_UI5_ICON_UNIT_I + i].icon_i	= i ;
 			icon_lv_i = C_UI5_ICON_UNIT_LV2_I + i ;
-			UI5_create( icon_lv_i, 9, C_UI5_POPUP_UNIT_BG_I ) ;
+			UI5_create( icon_lv_i, 9, 28 ) ;
 			ui5_sp[icon_lv_i].icon_i	= i ;
 			//
 			if ( i < user_unit_creater_cnt )
@@ -186,41 +184,41 @@ public class Menu_SkillUnit : Menu_Base
 			// hero_skill_cnt 2 leaves indices 0..6 live, and the rest use locked state 6.
 			if ( i < hero_skill_cnt + C_SKILL_BASIC_CNT )
 			{
-				UI5_create( C_UI5_ICON_SKILL_I + i, 10, C_UI5_CANCEL_ON_I ) ;
+				UI5_create( C_UI5_ICON_SKILL_I + i, 10, 26 ) ;
 				ui5_sp[C_UI5_ICON_SKILL_I + i].ani_i_will	= i ;
 			}
 			else
 			{
-				UI5_create( C_UI5_ICON_SKILL_I + i, 6, C_UI5_CANCEL_ON_I ) ;
+				UI5_create( C_UI5_ICON_SKILL_I + i, 6, 26 ) ;
 			}
 			ui5_sp[C_UI5_ICON_SKILL_I + i].mode			= 1 ;
 			ui5_sp[C_UI5_ICON_SKILL_I + i].icon_i		= i ;	// 음이 아이콘 index.	
 			//
 			icon_lv_i = C_UI5_ICON_SKILL_LV2_I + i ;
-			UI5_create( icon_lv_i, 9, C_UI5_POPUP_UNIT_BG_I ) ;
+			UI5_create( icon_lv_i, 9, 28 ) ;
 			ui5_sp[icon_lv_i].mode					= 1 ;
 			ui5_sp[icon_lv_i].icon_i				= i ;
 		}
-		UI5_create( C_UI5_SKILL_TXT_ICON_I, 10, C_UI5_POPUP_UNIT_BG_I ) ;
+		UI5_create( C_UI5_SKILL_TXT_ICON_I, 10, 28 ) ;
 		ui5_sp[C_UI5_SKILL_TXT_ICON_I].icon_i			= 10 ;	// 음이 스킬 아이콘 - 텍스트 표시용 index.	
 		//
-		UI5_create( C_UI5_UPGRADE_BG_I, C_UI5_ICON_UNIT_SELECTED_I, 30 ) ;
-		UI5_create( C_UI5_CONFIRM_BG_I, C_UI5_ICON_UNIT_LV2_I, 30 ) ;
+		UI5_create( C_UI5_UPGRADE_BG_I, 13, 30 ) ;
+		UI5_create( C_UI5_CONFIRM_BG_I, 14, 30 ) ;
 		//
 		UI5_create( C_UI5_UPGRADE_ON_I, 15, 32 ) ;
 		UI5_create( C_UI5_CANCEL_ON_I, 16, 32 ) ;
 		UI5_create( C_UI5_CONFIRM_ON_I, 17, 32 ) ;
 
-		UI5_create( C_UI5_POPUP_UNIT_BG_I, 18, C_UI5_CONFIRM_BG_I ) ;
-		UI5_create( C_UI5_POPUP_UNIT_I, 19, C_UI5_CANCEL_ON_I ) ;
-		UI5_create( C_UI5_POPUP_ST_BOARD_I, C_UI5_SKILL_TXT_ICON_I, C_UI5_CANCEL_ON_I ) ;
-		UI5_create( C_UI5_POPUP_LEVEL_BOARD_I, 21, C_UI5_CANCEL_ON_I ) ;	
+		UI5_create( C_UI5_POPUP_UNIT_BG_I, 18, 24 ) ;
+		UI5_create( C_UI5_POPUP_UNIT_I, 19, 26 ) ;
+		UI5_create( C_UI5_POPUP_ST_BOARD_I, 20, 26 ) ;
+		UI5_create( C_UI5_POPUP_LEVEL_BOARD_I, 21, 26 ) ;	
 	//
-		UI5_create( C_UI5_POPUP_UNIT_HP_I, C_UI5_CONFIRM_ON_I, C_UI5_POPUP_UNIT_BG_I ) ;
-		UI5_create( C_UI5_POPUP_UNIT_AP_I, C_UI5_POPUP_UNIT_BG_I, C_UI5_POPUP_UNIT_BG_I ) ;
-		UI5_create( C_UI5_POPUP_UNIT_DP_I, C_UI5_POPUP_UNIT_I, C_UI5_POPUP_UNIT_BG_I ) ;
+		UI5_create( C_UI5_POPUP_UNIT_HP_I, 27, 28 ) ;
+		UI5_create( C_UI5_POPUP_UNIT_AP_I, 28, 28 ) ;
+		UI5_create( C_UI5_POPUP_UNIT_DP_I, 29, 28 ) ;
 		//
-		UI5_create( C_UI5_ICON_FOCUSED_BLACK_I, 30, C_UI5_POPUP_UNIT_BG_I ) ;
+		UI5_create( C_UI5_ICON_FOCUSED_BLACK_I, 30, 28 ) ;
 	//
 		UI6_create( C_UI6_POPUP_BG_L_I, 10, 22 ) ;
 		UI6_create( C_UI6_POPUP_BG_M_I, 11, 22 ) ;
