@@ -229,10 +229,8 @@ public class Menu_Pause : Menu_Base
 		case 2:
 			if (ProcessTouch_gamingmenu_resume_up()) return 9;
 			if (ProcessTouch_gamingmenu_option_up()) return 10;
-			// Give-up returns 11 and return-to-main returns 12 through the index constants; resume
-			// is 9 and options 10.
-			if (ProcessTouch_gamingmenu_giveup_up()) return C_GM2_RETURNTOTHEMAIN_BG_I;
-			if (ProcessTouch_gamingmenu_returntothemain_up()) return C_GM2_RETURNTOTHEMAIN_ON_I;
+			if (ProcessTouch_gamingmenu_giveup_up()) return 11;
+			if (ProcessTouch_gamingmenu_returntothemain_up()) return 12;
 
 			break;
 		

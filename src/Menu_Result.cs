@@ -65,8 +65,7 @@ public class Menu_Result : Menu_Base
 
             if (c.new_record_b[c.C_SURVIVAL_I])
 			{
-				// The state here is the value of C_GM_RESULT_BTN_OK, which is 12.
-				Menu_create(C_GM_RESULT_GRADE_SERVIVE_I,	C_GM_RESULT_BTN_OK,	(game_pan_v.z - 18));
+				Menu_create(C_GM_RESULT_GRADE_SERVIVE_I,	12,	(game_pan_v.z - 18));
 			}
 
             if (c.new_record_b[c.C_TIMEATTACK_I])

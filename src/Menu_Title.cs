@@ -506,7 +506,7 @@ public void Help_On()	{
 		csound.Sound_bg_pause();
 		
 		// Opening help always loads the first page, so the prev button starts hidden.
-		help_sp[C_HELP_BG_I].LoadTexture_set(C_CAMELEON_I);
+		help_sp[C_HELP_BG_I].LoadTexture_set(0);
 
 		Help_active(true);
 

@@ -163,9 +163,7 @@ public class SpriteAni_UI : SpriteAni
 	public void Set_PauseBtn ()
 	{
 		no_update_b = true;
-		// Reuses the constant value 16 as the hit-box height correction; it is the number that
-		// matters here, not the spell-gauge meaning.
-		hit_r_bojung_h = C_IMG_SPELL_GUAGE_I;
+		hit_r_bojung_h = 16;
 		hit_r_bojung_y = -8;
 		ResetToX (910);
 		c.SetPosition_yz (_trans, game_pan_v.y + 206, game_pan_v.z - 2);
@@ -453,9 +451,8 @@ public class SpriteAni_UI : SpriteAni
 			// (1 + (ani_state - 10) / 6) * -4 gives z -4 for states 10..15 and -8 for 16..21,
 			// putting each cooldown gauge in front of its button.
 			Set_CreatorBtn_pos_1 ((1 + (ani_state - 10) / 6) * -4);
-			// Only the gauge states (16..21) keep updating; the button states are static. Here 16
-			// matches C_IMG_SPELL_GUAGE_I by value.
-			no_update_b = ani_state == C_IMG_SPELL_GUAGE_I ? false : true;
+			// Only the gauge states (16..21) keep updating; the button states are static.
+			no_update_b = ani_state == 16 ? false : true;
 			break;
 		case 28:		//.skill2_2_cp
 			Set_CreatorBtn_pos_1 (-2);
