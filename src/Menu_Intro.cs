@@ -176,7 +176,7 @@ public class Menu_Intro : Menu_Base
 					// and goes to the title.
 					bg_next_btn_b = true;
 					csound.Sound_effect_set_popup_skip();
-					return 4;
+					return C_INTRO_R_SKIP;
 				}
 				break;
 			

@@ -140,8 +140,8 @@ public class Menu_Popup_Battle : Menu_Base
 				break;
 			case 2:
 				// Yes is tested first, so if the rects overlap the touch is read as yes.
-				if(ProcessTouch_yes_up()) return 0;
-				if(ProcessTouch_no_up()) return 1;
+				if(ProcessTouch_yes_up()) return C_POPUP_YES_I;
+				if(ProcessTouch_no_up()) return C_POPUP_NO_I;
 				break;
 		}
 		

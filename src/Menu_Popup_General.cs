@@ -175,9 +175,9 @@ public class Menu_Popup_General : Menu_Base
 				if(ProcessTouch_ok_dn()) return -2;
 				break;
 			case 2:
-				if(ProcessTouch_yes_up()) return 0;
-				if(ProcessTouch_no_up()) return 1;
-				if(ProcessTouch_ok_up()) return 2;
+				if(ProcessTouch_yes_up()) return C_POPUP_YES_I;
+				if(ProcessTouch_no_up()) return C_POPUP_NO_I;
+				if(ProcessTouch_ok_up()) return C_POPUP_OK_I;
 				break;
 		}
 		

@@ -636,8 +636,8 @@ switch(touch_n)   {
 		return -2;
 		break;
   case 2:
-		if(ProcessTouch_title_play_up())	return 13;
-		else if(ProcessTouch_title_help_up())	return 14;
+		if(ProcessTouch_title_play_up())	return C_TITLE_R_GOTO_MAP_I;
+		else if(ProcessTouch_title_help_up())	return C_TITLE_R_HELP_I;
 		else if(ProcessTouch_title_setting_up())	return 15;
 		else if(ProcessTouch_BuyFullBtn_up()) 
 			return -2;
