@@ -140,7 +140,7 @@ public class Menu_Intro : Menu_Base
 	{
 		// The index is clamped to the last panel, so after bg_i runs past the end the last text
 		// keeps being checked.
-		if (bg_next_btn_b == false && txt_sp[(int)c.MaxL((float)bg_i, (C_OBJ_MAX-1))].Is_Done_Displayed() == true)
+		if (bg_next_btn_b == false && txt_sp[(int)c.MaxL(bg_i, (C_OBJ_MAX-1))].Is_Done_Displayed() == true)
 		{
 			bg_next_btn_b = true;
 		}

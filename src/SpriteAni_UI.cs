@@ -523,7 +523,7 @@ public class SpriteAni_UI : SpriteAni
 			sec_num = this.gameObject.AddComponent<cnum> ();
 			// The number renderer is attached to this object so the countdown moves with the
 			// panel.
-			sec_num.create (transform, "Objects/_num/num_gr_green2", 26, (uint)99999999, -60, 517, -(game_pan_v.z - 4), 5, 2, 140, 74, 0.8f);
+			sec_num.create (transform, "Objects/_num/num_gr_green2", 26, 99999999, -60, 517, -(game_pan_v.z - 4), 5, 2, 140, 74, 0.8f);
 			respawn_obj = (GameObject)Instantiate (Resources.Load ("Objects/_game/game_ui_respawn"), transform.position, transform.rotation);
 			c.SetPosition_z (respawn_obj.transform, -(game_pan_v.z - 4));
 			respawn_obj.AddComponent<SpriteAni_UI_respawn_grow> ();
