@@ -11,7 +11,7 @@ public class cnum : MonoBehaviour {
 	private int[] score_buf = new int[C_NUM_MAX];
 	public int GetLenX(int len)
 	{
-		return (8 - len) * score_width;
+		return (C_NUM_MAX - len) * score_width;
 	}
 	public void RePos(int mscore_width,float start_x,float start_y,float start_z,float scale_f)
 	{
@@ -81,7 +81,7 @@ public class cnum : MonoBehaviour {
 		int cnt = 0, n = 0;
 		do
 		{
-			n = 8 - 1 - cnt;
+			n = C_NUM_MAX - 1 - cnt;
 			score_sp[n].Update_by_user((int)(un % 10));
 			un /= 10;
 			cnt++;
