@@ -119,7 +119,7 @@ public class NetSocket
 		
 		// Login body: int32 passkey, then a 21-byte zero-terminated user id, 25 bytes in all.
 		msg.AddToBuffer(_passkey);
-		msg.AddToBuffer(_userid, 21);
+		msg.AddToBuffer(_userid, LEN_USERID);
 		
 		_lastSendTime = Time.time;
 		bool ret = msg.SendBuffer(_socket, CLT_LOGIN);
