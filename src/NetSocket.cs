@@ -438,15 +438,15 @@ public class ProcWebContent : Main_Base
 		float ScreenWF_f = (float)(Screen.width/2);
 		float ScreenHF_f = (float)(Screen.height/2);
 
-		popup_r.x = ScreenWF_f - ((float)popup_r.width / 2.0f) ;
-		popup_r.y = ScreenHF_f - ((float)popup_r.height / 2.0f);
+		popup_r.x = ScreenWF_f - (popup_r.width / 2.0f) ;
+		popup_r.y = ScreenHF_f - (popup_r.height / 2.0f);
 		
 		for(int i = 0;i<2;++i) {
 			popup_txt_r[i] = popup_r;
 			popup_txt_r[i].y += (i==0? -10 : 10) + (popup_btn_b ? -10 : 0);
 		}
-		popup_btn_r.x = ScreenWF_f - (float)popup_btn_r.width / 2.0f;
-		popup_btn_r.y = (float)popup_r.y + (float)popup_r.height - (float)popup_btn_r.height - 10;
+		popup_btn_r.x = ScreenWF_f - popup_btn_r.width / 2.0f;
+		popup_btn_r.y = popup_r.y + popup_r.height - popup_btn_r.height - 10;
 
 		popup_s[0] = c.Lang_IsKorean() ? c.popup_msg_kor_s[0] : c.popup_msg_eng_s[0];
 		popup_s[1] = "...";

@@ -56,7 +56,7 @@ public static class csound {
 		for (int i = 0; i < C_SND_AS_MAX; ++i ) {
 			last_snd_i[i] = -1;
 			cur_snd_n[i] = -1;
-			snd[i] = (AudioSource)obj.AddComponent<AudioSource>();
+			snd[i] = obj.AddComponent<AudioSource>();
 		}
 		prev_snd_effect_n = -1;
 		cur_snd_channel_i = 0;
