@@ -148,7 +148,7 @@ public class move_scrollmap : MonoBehaviour
 
 		// The lowest index wins; the castle is tested before its flags, and -1 means nothing was
 		// hit.
-		for (int i = C_POINT_MAX,j=0; j < i; ++j){
+		for (int j = 0; j < C_POINT_MAX; ++j){
 
 			if (Castle_get_i_ea(ui3_castle_sp[j], mp_x, mp_y, touch_dn_b, true) ||
 			    Castle_get_i_ea(ui3_flag_enable_build_sp[j], mp_x, mp_y, touch_dn_b, false) ||
