@@ -131,8 +131,8 @@ class cn
 		tBase.iWinner_flag = (byte)c.castle_winner_flag_i;
 		tBase.iPopnotice = (byte)((c.menu_downgrade_popup_notice_b) ? 1 : 0);
 		tBase.iPoplast = (byte)((c.last_menu_downgrade_popup_notice_b) ? 1 : 0);
-		tBase.iHeroexp = (uint)c.cur_hero_exp;
-		tBase.iGold = (uint)c.gold;
+		tBase.iHeroexp = c.cur_hero_exp;
+		tBase.iGold = c.gold;
 		for (int i = 0; i < cn.MAX_UNITLEVEL; i++)
 		{
 			tBase.iUnitlevel[i] = (byte)c.our_level[i];
@@ -141,7 +141,7 @@ class cn
 		{
 			tBase.iHeroSkill[i] = (byte)c.hero_skill_level[i];
 		}
-		tBase.iTotalscore = (uint)c.score;
+		tBase.iTotalscore = c.score;
 		tBase.iResult = (uint)c.last_win_i;
 		NetSocket NS = PersonalData.netSocket;
 		NetMessage msg = new NetMessage();
@@ -191,8 +191,8 @@ class cn
 		c.castle_winner_flag_i = (sbyte)gamedata.tBase.iWinner_flag;
 		c.menu_downgrade_popup_notice_b = (gamedata.tBase.iPopnotice > 0) ? true : false;
 		c.last_menu_downgrade_popup_notice_b = (gamedata.tBase.iPoplast > 0) ? true : false;
-		c.cur_hero_exp = (uint)gamedata.tBase.iHeroexp;
-		c.gold = (uint)gamedata.tBase.iGold;
+		c.cur_hero_exp = gamedata.tBase.iHeroexp;
+		c.gold = gamedata.tBase.iGold;
 		if (belvito_debug.CheatMoney())
 		{
 			c.gold = 1000000;
@@ -221,7 +221,7 @@ class cn
 				}
 			}
 		}
-		c.score = (uint)gamedata.tBase.iTotalscore;
+		c.score = gamedata.tBase.iTotalscore;
 		for (int i = 0; i < cn.MAX_CASTLE; i++)
 		{
 			c.castle_build_level_n[i] = gamedata.tCastleInfo[i].iCastlelevel;

@@ -13,7 +13,7 @@ class cs
 	
 	private static void Data_write(bool b)
 	{
-		data_buf[data_i] = (b) ? (char)('1') : (char)('0');
+		data_buf[data_i] = (b) ? '1' : '0';
 		data_i++;
 	}
 	private static void Data_write(char ch)
@@ -250,17 +250,17 @@ class cs
 			}
 		}
 		//4 write
-		c.gold = (uint)Data_read_uint();
+		c.gold = Data_read_uint();
 		if (belvito_debug.CheatMoney())
 		{
 			c.gold = 1000000;
 		}
 		//4 write
-		c.score = (uint)Data_read_uint();
+		c.score = Data_read_uint();
 		//4 write
-		c.cur_hero_exp = (uint)Data_read_uint();
+		c.cur_hero_exp = Data_read_uint();
 		//4 write
-		c.win_cnt = (uint)Data_read_uint();
+		c.win_cnt = Data_read_uint();
 	}
 	private static void Env_Save()
 	{
