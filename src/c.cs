@@ -1357,7 +1357,7 @@ public class c
 		}
 		int lv = Our_Level_by_type(type_n);
 		Unit_set(sp, type_n, false, Our_At(type_n, lv), Our_Df(type_n, lv), Our_Hp(type_n, lv));
-		sp.hero_b = type_n == 3;
+		sp.hero_b = type_n == C_OUR_HERO_I;
 	}
 
 	/// <summary>

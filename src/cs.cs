@@ -142,7 +142,7 @@ class cs
 		{
 			Data_write((char)c.our_level[i]);
 		}
-		for (int i = 0; i < 9; i++)
+		for (int i = 0; i < c.C_HERO_SKILL_CNT; i++)
 		{
 			Data_write((char)c.hero_skill_level[i]);
 		}
@@ -232,7 +232,7 @@ class cs
 			}
 		}
 		//9 write
-		for (int i = 0; i < 9; i++)
+		for (int i = 0; i < c.C_HERO_SKILL_CNT; i++)
 		{
 			c.hero_skill_level[i] = (int)Data_read_ch();
 			if (belvito_debug.Cheat_FullUPgrade_Skill())
