@@ -935,13 +935,13 @@ public class Main_WorldMap : Main_Base
   int r_real = title_menu.ProcessTouch_title_menu( multi_last_mp[0] , multi_touch_n[0] );
 
   switch( r_real ) {
-   case (int) Menu_Title.C_TITLE_R_GOTO_MAP_I:menu_state_r = C_MENU_MAIN_I;break;
-   case (int) Menu_Title.C_TITLE_R_HELP_I:
+   case Menu_Title.C_TITLE_R_GOTO_MAP_I:menu_state_r = C_MENU_MAIN_I;break;
+   case Menu_Title.C_TITLE_R_HELP_I:
     if( c.Platform_IsWeb() ) Application.OpenURL( c.Lang_IsKorean() ? c.help_btn_go_url_kor_s : c.help_btn_go_url_eng_s );
     else title_menu.Help_On();
     break;
    case 15:menu_state_r = C_MENU_OPTION_I;break;
-   case (int) Menu_Title.C_TITLE_R_THE_SECRET_OF_LOTUS:title_menu.insert_all_b=true;break;
+   case Menu_Title.C_TITLE_R_THE_SECRET_OF_LOTUS:title_menu.insert_all_b=true;break;
   }
  }
 
@@ -957,7 +957,7 @@ public class Main_WorldMap : Main_Base
    int r_real = intro_menu.ProcessTouch( multi_last_mp[0] , multi_touch_n[0] );
 
    switch( r_real ) {
-    case (int) Menu_Intro.C_INTRO_R_SKIP:
+    case Menu_Intro.C_INTRO_R_SKIP:
      Cursor_wait();
      menu_state_r = C_MENU_TITLE_I;
      break;
@@ -1047,9 +1047,9 @@ public class Main_WorldMap : Main_Base
   int r_real = popup_menu.ProcessTouch( multi_last_mp[0] , multi_touch_n[0] );
 
   switch( r_real ) {
-   case (int) Menu_Popup_General.C_POPUP_YES_I:Update_popup_menu_yes();break;
-   case (int) Menu_Popup_General.C_POPUP_NO_I:Update_popup_menu_no();break;
-   case (int) Menu_Popup_General.C_POPUP_OK_I:Update_popup_menu_ok();break;
+   case Menu_Popup_General.C_POPUP_YES_I:Update_popup_menu_yes();break;
+   case Menu_Popup_General.C_POPUP_NO_I:Update_popup_menu_no();break;
+   case Menu_Popup_General.C_POPUP_OK_I:Update_popup_menu_ok();break;
   }
  }
 
@@ -1108,7 +1108,7 @@ public class Main_WorldMap : Main_Base
   int r_real = skill_unit_menu.ProcessTouch( multi_last_mp[0] , multi_touch_n[0] );
 
   switch( r_real ) {
-   case (int) Menu_SkillUnit.C_SKILLUNIT_CALL_SAVE_GAME_I:Popup_Set_Notice_post_upgrade_confirm();break;
+   case Menu_SkillUnit.C_SKILLUNIT_CALL_SAVE_GAME_I:Popup_Set_Notice_post_upgrade_confirm();break;
 
    case Menu_SkillUnit.C_SKILLUNIT_CALL_GOTO_MAP_I: // hide!!
     Sound_bg_play( C_SOUND_BG_MAP_I );
