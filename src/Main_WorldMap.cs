@@ -452,7 +452,7 @@ public class Main_WorldMap : Main_Base
 
  void Popup_Set_Notice_Wait()
  {
-  Popup_Set_Notice_ok_m( 9 );
+  Popup_Set_Notice_ok_m( C_POPUP_NOTICE_WAIT );
   menu_state_r = C_MENU_POPUP_GENERAL_I;
  }
 
@@ -1011,10 +1011,10 @@ public class Main_WorldMap : Main_Base
 
  void Update_popup_menu_yes()
  {
-  Sound_effect_set( 40 );
+  Sound_effect_set( C_SND_GAME_AE_POPUP_YES_I );
   switch( popup_i ) {
-   case 1:Run_Upgrade_castle();break;
-   case 6:
+   case C_POPUP_NOTICE_UPGRADE:Run_Upgrade_castle();break;
+   case C_POPUP_NOTICE_POST_UPGRADE_CONFIRM:
     Run_Upgrade_post();
     break;
    case 10:
@@ -1026,7 +1026,7 @@ public class Main_WorldMap : Main_Base
 
  void Update_popup_menu_no()
  {
-  Sound_effect_set( 39 );
+  Sound_effect_set( C_SND_GAME_AE_POPUP_NO_I );
   // Returns to the skill/unit board if the popup was opened from there, and to the map otherwise.
   menu_state_r = (menu_state_bak == C_MENU_SKILL_UNIT_I) ? C_MENU_SKILL_UNIT_I : C_MENU_MAIN_I;
  }
@@ -1035,10 +1035,10 @@ public class Main_WorldMap : Main_Base
  {
   switch( popup_i ) {
    // Re-login leaves the scene, so the sound and state change below are skipped.
-   case 4: Run_ReLogin(); return;
-   case 8: Run_SendTax(); break;
+   case C_POPUP_NOTICE_SERVER_DISCONNECTED: Run_ReLogin(); return;
+   case C_POPUP_NOTICE_TAX: Run_SendTax(); break;
   }
-  Sound_effect_set( 42 );
+  Sound_effect_set( C_SND_GAME_AE_POPUP_OK_I );
   menu_state_r = (menu_state_bak == C_MENU_SKILL_UNIT_I) ? C_MENU_SKILL_UNIT_I : C_MENU_MAIN_I;
  }
 
@@ -1091,9 +1091,9 @@ public class Main_WorldMap : Main_Base
   int r_real = popup_battle_menu.ProcessTouch( multi_last_mp[0] , multi_touch_n[0] );
 
   switch( r_real ) {
-   case Menu_Popup_Battle.C_POPUP_YES_I:Sound_effect_set( 40 );Run_Battle();break;
+   case Menu_Popup_Battle.C_POPUP_YES_I:Sound_effect_set( C_SND_GAME_AE_POPUP_YES_I );Run_Battle();break;
 
-   case Menu_Popup_Battle.C_POPUP_NO_I:Sound_effect_set( 39 );menu_state_r = C_MENU_MAIN_I;break;
+   case Menu_Popup_Battle.C_POPUP_NO_I:Sound_effect_set( C_SND_GAME_AE_POPUP_NO_I );menu_state_r = C_MENU_MAIN_I;break;
   }
  }
 
