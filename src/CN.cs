@@ -202,7 +202,7 @@ class cn
 			c.our_level[i] = gamedata.tBase.iUnitlevel[i];
 			if (belvito_debug.Cheat_FullUPgrade_Unit())
 			{
-				c.our_level[i] = ((i == 3) ? c.C_OUR_LEVEL_HERO_MAX : c.C_OUR_LEVEL_UNIT_MAX) - 1;
+				c.our_level[i] = ((i == c.C_OUR_HERO_I) ? c.C_OUR_LEVEL_HERO_MAX : c.C_OUR_LEVEL_UNIT_MAX) - 1;
 				if (belvito_debug.Cheat_FullUPgrade_Unit_half())
 				{
 					c.our_level[i] /= 2;
@@ -214,7 +214,7 @@ class cn
 			c.hero_skill_level[i] = gamedata.tBase.iHeroSkill[i];
 			if (belvito_debug.Cheat_FullUPgrade_Skill())
 			{
-				c.hero_skill_level[i] = 20 - 1;
+				c.hero_skill_level[i] = c.C_HERO_SKILL_LEVEL_MAX - 1;
 				if (belvito_debug.Cheat_FullUPgrade_Skill_half())
 				{
 					c.hero_skill_level[i] /= 2;
@@ -290,7 +290,7 @@ class cn
 		for (int i = 0; i < cn.MAX_UNITLEVEL; i++)
 		{
 			gamedata.tBase.iUnitlevel[i] = Data_read_byte();
-			int max = ((i == 3) ? c.C_OUR_LEVEL_HERO_MAX : c.C_OUR_LEVEL_UNIT_MAX) - 1;
+			int max = ((i == c.C_OUR_HERO_I) ? c.C_OUR_LEVEL_HERO_MAX : c.C_OUR_LEVEL_UNIT_MAX) - 1;
 			if (!IsValid((int)gamedata.tBase.iUnitlevel[i], 0, max))
 			{
 				gamedata.tBase.iUnitlevel[i] = 0;
@@ -299,7 +299,7 @@ class cn
 		for (int i = 0; i < cn.MAX_HEROSKILL; i++)
 		{
 			gamedata.tBase.iHeroSkill[i] = Data_read_byte();
-			if (!IsValid((int)gamedata.tBase.iHeroSkill[i], 0, 20 - 1))
+			if (!IsValid((int)gamedata.tBase.iHeroSkill[i], 0, c.C_HERO_SKILL_LEVEL_MAX - 1))
 			{
 				gamedata.tBase.iHeroSkill[i] = 0;
 			}

@@ -152,7 +152,7 @@ public class c
 	//------------------------------------------------------------------------------
 	// Castles / world map
 	//------------------------------------------------------------------------------
-	const int C_CASTLE_CNT = 40;
+	public const int C_CASTLE_CNT = 40;
 	public const int C_CASTLE_LEVEL_MAX = 6;
 	// Reaching this level (three builds after level 1) brings the next castle onto the map.
 	const int C_CASTLE_LEVEL_NEXT_OPEN = 4;
@@ -411,13 +411,13 @@ public class c
 	// Units and hero skills on the skill/unit board
 	//------------------------------------------------------------------------------
 	public const int C_OUR_LEVEL_EA_CNT = 7;	// our unit types (char_1..char_7), 3 = hero
-	const int C_OUR_HERO_I = 3;
+	public const int C_OUR_HERO_I = 3;
 	public const int C_OUR_LEVEL_UNIT_MAX = 20;
 	public const int C_OUR_LEVEL_HERO_MAX = 100;
 	public const int C_CP_LIST_MAX = 6;			// unit slots on the board and in battle
 	public const int C_HERO_SKILL_CNT = 9;		// 5 basic (passive) skills, then 4 active ones
 	const int C_HERO_SKILL_BASIC_CNT = 5;
-	const int C_HERO_SKILL_LEVEL_MAX = 20;
+	public const int C_HERO_SKILL_LEVEL_MAX = 20;
 
 	public static int[] our_level = new int[C_OUR_LEVEL_EA_CNT];
 	public static int[] hero_skill_level = new int[C_HERO_SKILL_CNT];

@@ -127,7 +127,7 @@ class cs
 		save_ver_ch = C_SAVE_VER;
 		Data_write(save_ver_ch);
 		Data_write((char)c.stage);
-		for (int i = 0; i < 40; i++)
+		for (int i = 0; i < c.C_CASTLE_CNT; i++)
 		{
 			Data_write((char)c.castle_build_level_n[i]);
 			Data_write(c.castle_enable_build_b[i]);
@@ -161,12 +161,12 @@ class cs
 			return;
 		}
 		c.stage = (int)Data_read_ch();
-		if (!c.IsValid(c.stage, 0, 40 - 1))
+		if (!c.IsValid(c.stage, 0, c.C_CASTLE_CNT - 1))
 		{
 			Debug.Log("Data_Load():*warning-invalid:c.stage:" + c.stage);
 			c.stage = 0;
 		}
-		for (int i = 0; i < 40; i++)
+		for (int i = 0; i < c.C_CASTLE_CNT; i++)
 		{
 			//1 write
 			c.castle_build_level_n[i] = (int)Data_read_ch();
@@ -196,14 +196,14 @@ class cs
 		}
 		//1 write
 		c.castle_downgrade_flag_i = (sbyte)Data_read_ch();
-		if (!c.IsValid((int)c.castle_downgrade_flag_i, -1, 40 - 1))
+		if (!c.IsValid((int)c.castle_downgrade_flag_i, -1, c.C_CASTLE_CNT - 1))
 		{
 			Debug.Log("Data_Load():*warning-invalid:c.castle_downgrade_flag_i:" + c.castle_downgrade_flag_i);
 			c.castle_downgrade_flag_i = -1;
 		}
 		//1 write
 		c.castle_winner_flag_i = (sbyte)Data_read_ch();
-		if (!c.IsValid((int)c.castle_winner_flag_i, -1, 40 - 1))
+		if (!c.IsValid((int)c.castle_winner_flag_i, -1, c.C_CASTLE_CNT - 1))
 		{
 			Debug.Log("Data_Load():*warning-invalid:c.castle_winner_flag_i:" + c.castle_winner_flag_i);
 			c.castle_winner_flag_i = -1;
@@ -218,13 +218,13 @@ class cs
 			c.our_level[i] = (int)Data_read_ch();
 			if (belvito_debug.Cheat_FullUPgrade_Unit())
 			{
-				c.our_level[i] = ((i == 3) ? c.C_OUR_LEVEL_HERO_MAX : c.C_OUR_LEVEL_UNIT_MAX) - 1;
+				c.our_level[i] = ((i == c.C_OUR_HERO_I) ? c.C_OUR_LEVEL_HERO_MAX : c.C_OUR_LEVEL_UNIT_MAX) - 1;
 				if (belvito_debug.Cheat_FullUPgrade_Unit_half())
 				{
 					c.our_level[i] /= 2;
 				}
 			}
-			int max = ((i == 3) ? c.C_OUR_LEVEL_HERO_MAX : c.C_OUR_LEVEL_UNIT_MAX) - 1;
+			int max = ((i == c.C_OUR_HERO_I) ? c.C_OUR_LEVEL_HERO_MAX : c.C_OUR_LEVEL_UNIT_MAX) - 1;
 			if (!c.IsValid(c.our_level[i], 0, max))
 			{
 				Debug.Log("Data_Load():*warning-invalid:c.our_level["+i+"]:" + c.our_level[i]);
@@ -237,13 +237,13 @@ class cs
 			c.hero_skill_level[i] = (int)Data_read_ch();
 			if (belvito_debug.Cheat_FullUPgrade_Skill())
 			{
-				c.hero_skill_level[i] = 20 - 1;
+				c.hero_skill_level[i] = c.C_HERO_SKILL_LEVEL_MAX - 1;
 				if (belvito_debug.Cheat_FullUPgrade_Skill_half())
 				{
 					c.hero_skill_level[i] /= 2;
 				}
 			}
-			if (!c.IsValid(c.hero_skill_level[i], 0, 20 - 1))
+			if (!c.IsValid(c.hero_skill_level[i], 0, c.C_HERO_SKILL_LEVEL_MAX - 1))
 			{
 				Debug.Log("Data_Load():*warning-invalid:c.hero_skill_level[" + i + "]:" + c.hero_skill_level[i]);
 				c.hero_skill_level[i] = 0;
