@@ -18,7 +18,7 @@ public class SpriteAni_ant : SpriteAni_mon
 		speed_f = 32.0f; 
 		FrameDelayTime = 0.10f;	 
 
-		// Attack frame index; by its value, 7 falls inside the 7-frame attack row.
+		// Frame 7 of the 12-frame attack row (row 1) is the one that hits.
 		ani_at_i = 7;
 
 		// Hit-effect spawn offset; the positive x keeps it on the default-facing side, unlike the

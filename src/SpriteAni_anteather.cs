@@ -29,8 +29,7 @@ public class SpriteAni_anteather : SpriteAni_mon
 
 		FrameDelayTime = 0.10f;	
 		enemy_b = true;
-		// Attack frame index 8 lies past the 6-frame attack row; its effect depends on how the
-		// base class reads ani_at_i.
+		// Frame 8 of the 11-frame attack row (row 1) is the one that hits.
 		ani_at_i = 8;
 
 		// Negative x places the hit effect on the mirrored facing side, 150 units out to match

@@ -25,7 +25,7 @@ public class SpriteAni_bee : SpriteAni_mon
 		speed_f = 54.0f; 
 		FrameDelayTime = 0.1f;	 
 
-		// Attack frame index 9 falls within the 11-frame attack row.
+		// Frame 9 of the 18-frame attack row (row 1) is the one that hits.
 		ani_at_i = 9;
 
 		at_hit_prefap_hp.x = 60.0f;

@@ -30,8 +30,7 @@ public class SpriteAni_bird : SpriteAni_mon
 		// 0.08s per frame, faster than the 0.10s used by most others, to suit the wing flaps.
 		FrameDelayTime = 0.08f;	
 		enemy_b = true;
-		// Attack frame 6 lies past the 3-frame attack row; its effect depends on how the base
-		// reads it.
+		// Frame 6 of the 12-frame attack row (row 1) is the one that hits.
 		ani_at_i = 6;
 
 		// Hit box is 30 shorter and raised 30 to match the tall 111–137 pixel frames.

@@ -23,7 +23,7 @@ public class SpriteAni_cameleon : SpriteAni_mon
 		// 0.08s per frame; the 14-frame idle loop lasts about 1.1s.
 		FrameDelayTime = 0.08f;	
 		enemy_b = true;
-		// Attack frame 7 lies past the 6-frame attack row; its effect depends on the base class.
+		// Frame 7 of the 13-frame attack row (row 1) is the one that hits.
 		ani_at_i = 7;
 
 		at_hit_prefap_hp.x = -80.0f;

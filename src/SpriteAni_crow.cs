@@ -30,8 +30,7 @@ public class SpriteAni_crow : SpriteAni_mon
 		SpriteScale_y = 2.0f;	
 		enemy_b = true;
 
-		// Attack frame 6 lies past the 3-frame attack row; its effect depends on how the base
-		// reads it.
+		// Frame 6 of the 16-frame attack row (row 1) is the one that hits.
 		ani_at_i = 6;
 
 		// Hit effect and a 200-wide bar are sized for the doubled scale and mirrored facing.
@@ -42,7 +41,7 @@ public class SpriteAni_crow : SpriteAni_mon
 		hp_hotspot_x = 0.0f;
 		hp_hotspot_y = 150.0f;
 
-		// The walk row lists 16 frames; the death row ends on 0, the downed pose in sp_frame[0].
+		// The attack row lists 16 frames; the death row ends on 0, the downed pose in sp_frame[0].
 		ani_no = new int[][] 
 			{ 
 			new int[] {  1,  2,  3,  4,  5,  6,  7,  8,  9, 10, 11 },						//	_ani_stop_1
