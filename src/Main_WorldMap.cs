@@ -800,8 +800,6 @@ public class Main_WorldMap : Main_Base
  {
   ui3_sp[ C_UI3_BOARD_PAN_I ].SetZ_Is( active_b );
   ui3_sp[ C_UI3_COIN_I ].SetZ_Is( active_b );
-
-  bool ra_b = ui3_sp[ C_UI3_BOARD_PAN_I ].IsArrived();
  }
 
  // num
@@ -991,7 +989,6 @@ public class Main_WorldMap : Main_Base
  void Run_Upgrade_castle()
  {
   c.Castle_build_levelup( last_map_pos_n );
-  int map_img_i = c.castle_build_level_n[ last_map_pos_n ];
   Set_Map_castle_img( last_map_pos_n );
 
   ProcessTouch_MapFlags_up_close();
@@ -1167,7 +1164,7 @@ public class Main_WorldMap : Main_Base
 
  void ResourceManagement()
  {
-  // previous menu là -; 비활성화.
+  // previous menu -; 비활성화.
 
   switch( menu_state ) {
    case C_MENU_MAIN_I:

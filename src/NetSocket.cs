@@ -262,7 +262,6 @@ public class NetSocket
 	void ProcessMessage(NetMessage msg)
 	{
 		short command = msg.command;
-		short size = msg.size;
 		
 		switch (command)
 		{
